@@ -1,0 +1,401 @@
+using System;
+using System.Windows.Forms;
+using Velnera.Common;
+using Velnera.Utils;
+using log4net;
+using SCM.Core.DTO;
+using System.Collections.Generic;
+using ScmClient.Components;
+
+namespace ScmClient
+{
+    public partial class frmFactoryProductBatchInfo : Form
+    {
+        #region 变量定义
+
+        private static readonly ILog log = LogManager.GetLogger(typeof(BusControl));
+
+        private System.Collections.IList _listsFactoryProduct;      // 物料信息集合
+        private DataLayer2 _dataLayer;                              //数据层定义      
+
+        private List<string> _modelList;
+        private List<double> _priceList;
+        private List<double> _discountList;
+        private List<int> _numList;
+        #endregion
+
+        #region 属性
+        private string name;                    // 元件名称
+        private string manufacturer;            // 生产厂家
+        private string unit;                    // 计量单位
+        private string quotingDiscount;         // 报价系数
+        private string remark;                  // 备注
+        private string discount;                // 折扣
+        private string appendixDiscount;            //附件折扣
+        
+        #endregion
+
+
+        #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="dtos">物料信息集合</param>
+        public frmFactoryProductBatchInfo(DataLayer2 dataLayer, System.Collections.IList dtos)
+        {
+            // Cleared here and set to true only after a successful save, so callers can tell
+            // whether anything changed.
+            GlobalDefine.bChanged_FactoryProduct = false;
+            _dataLayer = dataLayer;
+            _listsFactoryProduct = dtos;
+            InitializeComponent();
+            // With null dtos the combo boxes stay empty, without even the "不变" entry.
+            if (dtos != null)
+            {
+                InitCmbName();
+                InitCmbManufacturer();
+                InitCmbDiscount();
+                InitCmbQuotingDiscount();
+                InitCmbUnit();
+                InitCmbRemark();
+            }
+        }
+        #endregion
+
+        #region 初始化批量编辑参数设置
+
+
+        /// <summary>
+        /// 绑定元件名称
+        /// </summary>
+        public void InitCmbName()
+        {
+            // "不变" comes first and is the preselected text. btnOK reads this same text back when
+            // the user leaves the box untouched.
+            cmbName.Text = "不变";
+            cmbName.Items.Add("不变");
+            foreach (FactoryProductDTO sn in _listsFactoryProduct)
+            {
+                // Blank names are skipped, and each name is listed once.
+                if (!string.IsNullOrEmpty(sn.F_Name) && !cmbName.Items.Contains(sn.F_Name))
+                {
+                    cmbName.Items.Add(sn.F_Name);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 绑定生产厂家
+        /// </summary>
+        public void InitCmbManufacturer()
+        {
+            cmbManufacturer.Text = "不变";
+            cmbManufacturer.Items.Add("不变");
+            foreach (FactoryProductDTO sn in _listsFactoryProduct)
+            {
+                if (!string.IsNullOrEmpty(sn.F_Manufacturer_Name) && !cmbManufacturer.Items.Contains(sn.F_Manufacturer_Name))
+                {
+                    cmbManufacturer.Items.Add(sn.F_Manufacturer_Name);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 绑定折扣
+        /// </summary>
+        public void InitCmbDiscount()
+        {
+            cmbDiscount.Text = "不变";
+            cmbDiscount.Items.Add("不变");
+
+            cmbAppendixDiscount.Text = "不变";
+            cmbAppendixDiscount.Items.Add("不变");
+            
+            try
+            {
+                foreach (FactoryProductDTO sn in _listsFactoryProduct)
+                {
+                    Init(sn.F_Model, sn.F_Price, sn.F_PriceDetail);
+                    // The model can list more '+' parts than the formula has terms, so the loop
+                    // runs to the larger count.
+                    for (int i = 0; i < Math.Max(_modelList.Count, _priceList.Count); i++)
+                    {
+                        // Index 0 is the body discount. Every later index is an add-on discount,
+                        // and zeros are not offered there.
+                        if (i == 0)
+                        {
+                            // An empty discount list throws here. The catch below then stops the
+                            // loop for every remaining part.
+                            if (!cmbDiscount.Items.Contains(_discountList[0]))
+                            {
+                                cmbDiscount.Items.Add(i < _discountList.Count ? _discountList[0] : 1);
+                            }
+                        }
+                        else
+                        {
+                            if (i < _discountList.Count && !cmbAppendixDiscount.Items.Contains(_discountList[i]) && _discountList[i] != 0)
+                            {
+                                cmbAppendixDiscount.Items.Add(i < _discountList.Count ? _discountList[i] : 1);
+                            }
+                        }
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error(null, ex);
+            }          
+        }
+
+        /// <summary>
+        /// 绑定报价系数
+        /// </summary>
+        public void InitCmbQuotingDiscount()
+        {
+            cmbQuotingDiscount.Text = "不变";
+            cmbQuotingDiscount.Items.Add("不变");
+            foreach (FactoryProductDTO sn in _listsFactoryProduct)
+            {
+                // No blank check here: every distinct value is listed.
+                if (!cmbQuotingDiscount.Items.Contains(sn.F_Quoting_Discount))
+                {
+                    cmbQuotingDiscount.Items.Add(sn.F_Quoting_Discount);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 绑定计量单位
+        /// </summary>
+        public void InitCmbUnit()
+        {
+            cmbUnit.Text = "不变";
+            cmbUnit.Items.Add("不变");
+            foreach (FactoryProductDTO sn in _listsFactoryProduct)
+            {
+                if (!string.IsNullOrEmpty(sn.F_Unit) && !cmbUnit.Items.Contains(sn.F_Unit))
+                {
+                    cmbUnit.Items.Add(sn.F_Unit);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 绑定备注
+        /// </summary>
+        public void InitCmbRemark()
+        {
+            cmbRemark.Text = "不变";
+            cmbRemark.Items.Add("不变");
+            foreach (FactoryProductDTO sn in _listsFactoryProduct)
+            {
+                if (!string.IsNullOrEmpty(sn.F_Remark) && !cmbRemark.Items.Contains(sn.F_Remark))
+                {
+                    cmbRemark.Items.Add(sn.F_Remark);
+                }
+            }
+        }
+        #endregion
+
+        #region 控件事件
+
+
+        /// <summary>
+        /// 确定按钮事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            // Read on the UI thread, because the background save runs on a worker thread that must
+            // not touch the combo boxes.
+            name = cmbName.Text.Trim();
+            manufacturer = cmbManufacturer.Text.Trim();
+            unit = cmbUnit.Text.Trim();
+            quotingDiscount = cmbQuotingDiscount.Text.Trim();
+            remark = cmbRemark.Text.Trim();
+            discount = cmbDiscount.Text.Trim();
+            appendixDiscount = cmbAppendixDiscount.Text.Trim();
+
+            // 启动保存线程
+            if (!backgroundWorker1.IsBusy)
+            {
+                // RunWorkerAsync throws when the worker is already busy, so a repeated click does
+                // nothing.
+                backgroundWorker1.RunWorkerAsync();
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Parses one part's discount text into parallel price, count and discount lists, one entry
+        /// per term. The lists are rebuilt on every call, so they only ever describe the last part
+        /// passed in. Parse errors are logged, and the lists keep whatever was added before the
+        /// error.
+        /// </summary>
+        private void Init(string model, double marked_Price, string discountString)
+        {
+            _modelList = new List<string>(model.Trim().Split(new char[] { '+' }, StringSplitOptions.RemoveEmptyEntries));
+            _priceList = new List<double>();
+            _discountList = new List<double>();
+            _numList = new List<int>();
+            
+            try
+            {
+                //公式
+                List<string> strs = null;
+
+                if (discountString.Trim().StartsWith("=("))
+                {
+                    // Takes the text between "=(" and the first ')' and splits it on '+'. Example:
+                    // "=(100*2*0.8+50*0.9)" gives prices [100, 50], counts [2, 1] and discounts
+                    // [0.8, 0.9]. If there is no ')', Substring throws and all three lists stay
+                    // empty.
+                    strs = new List<string>(discountString.Trim().Substring(0, discountString.Trim().IndexOf(')')).Substring(2).Split(new char[] { '+' }, StringSplitOptions.RemoveEmptyEntries));
+                }
+                if (strs != null && strs.Count > 0)
+                {
+                    foreach (string str in strs)
+                    {
+                        // Terms are read as price*count*discount. With two factors the count is 1,
+                        // and with one factor the price is 1.
+                        List<string> values = new List<string>(str.Split(new char[] { '*' }, StringSplitOptions.RemoveEmptyEntries));
+                        if (values.Count >= 3)
+                        {
+                            double price = 0;
+                            // A factor that fails to parse becomes 0 and is still added, so the
+                            // three lists stay the same length.
+                            double.TryParse(values[0], out price);
+                            this._priceList.Add(price);
+
+                            int num = 0;
+                            int.TryParse(values[1], out num);
+                            this._numList.Add(num);
+
+                            double discount = 0;
+                            double.TryParse(values[2], out discount);
+                            this._discountList.Add(discount);
+                        }
+                        else if (values.Count == 2)
+                        {
+                            double price = 0;
+                            double.TryParse(values[0], out price);
+                            this._priceList.Add(price);
+
+                            this._numList.Add(1);
+
+                            double discount = 0;
+                            double.TryParse(values[1], out discount);
+                            this._discountList.Add(discount);
+                        }
+                        else if (values.Count == 1)
+                        {
+                            this._priceList.Add(1);
+                            this._numList.Add(1);
+
+                            double discount = 0;
+                            double.TryParse(values[0], out discount);
+                            this._discountList.Add(discount);
+                        }
+                        else
+                        {
+                            // Reached only by a term made of nothing but '*'.
+                            this._priceList.Add(0);
+                            this._numList.Add(1);
+                            this._discountList.Add(0);
+                        }
+                    }
+                }
+                else
+                {
+                    if (discountString.Trim().StartsWith("=IF("))
+                    {
+                        // Only a four-argument IF is understood. Its last argument, with ')'
+                        // removed, becomes the discount: "=IF(a,b,c,0.85)" gives 0.85. Any other
+                        // text is parsed whole, and an unparsable value gives 0.
+                        string[] ifs = discountString.Split(',');
+                        if (ifs.Length == 4)
+                        {
+                            discountString = ifs[3];
+                            discountString = discountString.Replace(")", "");
+                        }
+                    }
+                    // A plain discount counts as a single term at the marked price.
+                    this._priceList.Add(marked_Price);
+                    this._numList.Add(1);
+
+                    double d = 0;
+                    double.TryParse(discountString, out d);
+                    this._discountList.Add(d);
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error(null, ex);
+            }
+        }
+
+        private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            // DoWork runs off the UI thread, so control changes go through Invoke. The form is
+            // disabled to block edits while saving.
+            progressBar1.Invoke(new EventHandler(delegate
+            {
+                progressBar1.Visible = true;
+            }));
+            this.Invoke(new EventHandler(delegate
+            {
+                this.Enabled = false;
+            }));
+            try
+            {
+                e.Result = BatchEdit();                
+            }
+            catch (System.Exception ex)
+            {
+                // The exception message becomes the result, so RunWorkerCompleted shows it like
+                // any other message.
+                e.Result = ex.Message;
+            }
+        }
+
+        private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            progressBar1.Invoke(new EventHandler(delegate
+            {
+                progressBar1.Visible = false;
+                // Outcomes are matched by exact text. The success text ends in a full-width "！"
+                // and the failure text in an ASCII "!". Any other text is shown as it is.
+                if (e.Result.ToString().Equals("编辑成功！"))
+                {
+                    this.DialogResult = DialogResult.OK;
+                    GlobalDefine.bChanged_FactoryProduct = true;
+                    MethodInvoker d = new MethodInvoker(FormClose);
+                    // Posted rather than called, so the form closes only after this handler has
+                    // finished.
+                    this.BeginInvoke(d);
+                }
+                else if (e.Result.ToString().Equals("编辑失败，请重新提交!"))
+                {
+                    MyMessageBox.ShowToastNotificationAddIcon(this, "编辑失败，请重新提交!");
+                }
+                else
+                {
+                    MyMessageBox.ShowToastNotificationAddIcon(this, e.Result.ToString()); 
+                }
+
+            }));
+            // Re-enabled on every outcome so the user can retry after a failure.
+            this.Invoke(new EventHandler(delegate
+            {
+                this.Enabled = true;
+            }));
+        }
+
+        private void FormClose()
+        {
+            this.Close();
+        }
+    }
+}
