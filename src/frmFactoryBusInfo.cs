@@ -191,7 +191,7 @@ namespace ScmClient
                     queryDto.F_Name = addDto.F_Name;
                     queryDto.F_Model = tbModel.Text.Trim();
                     queryDto.F_Manufacturer_Name = this.cbManufactureCpt.Text;
-                    if (_dataLayer.GetFactoryBusOne2(queryDto) != DataLayerResult.Ok)
+                    if (_dataLayer.GetFactoryBusOne2(queryDto) != DataLayerResult.Success)
                     {
                         MyMessageBox.MessageBoxShowWarning("操作失败，请重新提交!");
                         return;
@@ -208,7 +208,7 @@ namespace ScmClient
                         }
                     }
 
-                    if (_dataLayer.InsertFactoryBus(addDto) == DataLayerResult.Ok)
+                    if (_dataLayer.InsertFactoryBus(addDto) == DataLayerResult.Success)
                     {
                         this.DialogResult = DialogResult.OK;
                         this.Close();
@@ -234,7 +234,7 @@ namespace ScmClient
                     _factoryBusDTO.F_Manufacturer_Name = this.cbManufactureCpt.Text.Trim();
                     _factoryBusDTO.F_Unit = this.GetPriceUnit(cbPriceUnit.SelectedValue.ToString());
 
-                    if (_dataLayer.UpdateFactoryBus(_factoryBusDTO) == DataLayerResult.Ok)
+                    if (_dataLayer.UpdateFactoryBus(_factoryBusDTO) == DataLayerResult.Success)
                     {
                         this.DialogResult = DialogResult.OK;
                         this.Close();
@@ -264,7 +264,7 @@ namespace ScmClient
             queryDTO.F_Name = dto.F_Name;
             queryDTO.F_Model = dto.F_Model;
             queryDTO.F_Manufacturer_Name = dto.F_Manufacturer_Name;
-            if (_dataLayer.GetFactoryBusOne2(queryDTO) != DataLayerResult.Ok)
+            if (_dataLayer.GetFactoryBusOne2(queryDTO) != DataLayerResult.Success)
             {
                 MyMessageBox.MessageBoxShowWarning("操作失败，请重新提交!");
                 return false;
@@ -275,12 +275,12 @@ namespace ScmClient
             if (_dataLayer.DsFactoryBusOne.Tables[0].Rows.Count > 0)
             {
                 dto.F_Bus_ID = new Guid(_dataLayer.DsFactoryBusOne.Tables[0].Rows[0]["F_Bus_ID"].ToString());
-                return _dataLayer.UpdateFactoryBus(dto) == DataLayerResult.Ok;
+                return _dataLayer.UpdateFactoryBus(dto) == DataLayerResult.Success;
             }
             else
             {
                 dto.F_Bus_ID = Guid.NewGuid();
-                return _dataLayer.InsertFactoryBus(dto) == DataLayerResult.Ok;
+                return _dataLayer.InsertFactoryBus(dto) == DataLayerResult.Success;
             }
         }
 
@@ -495,6 +495,7 @@ namespace ScmClient
             // 
             this.doubleInputPrice.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.doubleInputPrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.doubleInputPrice.DecimalPlaces = 3;
             this.doubleInputPrice.Location = new System.Drawing.Point(80, 84);
             this.doubleInputPrice.Maximum = new decimal(new int[] {
             999999999,

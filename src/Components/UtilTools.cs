@@ -199,7 +199,7 @@ namespace ScmClient.Components
             {
                 // The prompt appears only while no shortcut exists, so declining means it is asked
                 // again on the next call.
-                if (MyMessageBox1.MessageBoxShowQuestion(GlobalDefine.Application_Name + "\n" + @"没有桌面快捷键，是否添加？") == DialogResult.Yes)
+                if (Velnera.Utils.MyMessageBox.MessageBoxShowQuestion(GlobalDefine.Application_Name + "\n" + @"没有桌面快捷键，是否添加？") == DialogResult.Yes)
                 {
                     Velnera.Utils.Shortcut oShortcut = new Velnera.Utils.Shortcut();
                     // GetDirectoryName of the startup path is its parent, so AppStart.exe is
