@@ -229,111 +229,16 @@ namespace ScmClient
         #endregion
 
         /// <summary>
-        /// Parses one part's discount text into parallel price, count and discount lists, one entry
-        /// per term. The lists are rebuilt on every call, so they only ever describe the last part
-        /// passed in. Parse errors are logged, and the lists keep whatever was added before the
-        /// error.
+        /// Reads one product's discount text into the form's lists, as PriceDetail.Init does.
         /// </summary>
         private void Init(string model, double marked_Price, string discountString)
         {
-            _modelList = new List<string>(model.Trim().Split(new char[] { '+' }, StringSplitOptions.RemoveEmptyEntries));
-            _priceList = new List<double>();
-            _discountList = new List<double>();
-            _numList = new List<int>();
-            
-            try
-            {
-                //公式
-                List<string> strs = null;
-
-                if (discountString.Trim().StartsWith("=("))
-                {
-                    // Takes the text between "=(" and the first ')' and splits it on '+'. Example:
-                    // "=(100*2*0.8+50*0.9)" gives prices [100, 50], counts [2, 1] and discounts
-                    // [0.8, 0.9]. If there is no ')', Substring throws and all three lists stay
-                    // empty.
-                    strs = new List<string>(discountString.Trim().Substring(0, discountString.Trim().IndexOf(')')).Substring(2).Split(new char[] { '+' }, StringSplitOptions.RemoveEmptyEntries));
-                }
-                if (strs != null && strs.Count > 0)
-                {
-                    foreach (string str in strs)
-                    {
-                        // Terms are read as price*count*discount. With two factors the count is 1,
-                        // and with one factor the price is 1.
-                        List<string> values = new List<string>(str.Split(new char[] { '*' }, StringSplitOptions.RemoveEmptyEntries));
-                        if (values.Count >= 3)
-                        {
-                            double price = 0;
-                            // A factor that fails to parse becomes 0 and is still added, so the
-                            // three lists stay the same length.
-                            double.TryParse(values[0], out price);
-                            this._priceList.Add(price);
-
-                            int num = 0;
-                            int.TryParse(values[1], out num);
-                            this._numList.Add(num);
-
-                            double discount = 0;
-                            double.TryParse(values[2], out discount);
-                            this._discountList.Add(discount);
-                        }
-                        else if (values.Count == 2)
-                        {
-                            double price = 0;
-                            double.TryParse(values[0], out price);
-                            this._priceList.Add(price);
-
-                            this._numList.Add(1);
-
-                            double discount = 0;
-                            double.TryParse(values[1], out discount);
-                            this._discountList.Add(discount);
-                        }
-                        else if (values.Count == 1)
-                        {
-                            this._priceList.Add(1);
-                            this._numList.Add(1);
-
-                            double discount = 0;
-                            double.TryParse(values[0], out discount);
-                            this._discountList.Add(discount);
-                        }
-                        else
-                        {
-                            // Reached only by a term made of nothing but '*'.
-                            this._priceList.Add(0);
-                            this._numList.Add(1);
-                            this._discountList.Add(0);
-                        }
-                    }
-                }
-                else
-                {
-                    if (discountString.Trim().StartsWith("=IF("))
-                    {
-                        // Only a four-argument IF is understood. Its last argument, with ')'
-                        // removed, becomes the discount: "=IF(a,b,c,0.85)" gives 0.85. Any other
-                        // text is parsed whole, and an unparsable value gives 0.
-                        string[] ifs = discountString.Split(',');
-                        if (ifs.Length == 4)
-                        {
-                            discountString = ifs[3];
-                            discountString = discountString.Replace(")", "");
-                        }
-                    }
-                    // A plain discount counts as a single term at the marked price.
-                    this._priceList.Add(marked_Price);
-                    this._numList.Add(1);
-
-                    double d = 0;
-                    double.TryParse(discountString, out d);
-                    this._discountList.Add(d);
-                }
-            }
-            catch (Exception ex)
-            {
-                log.Error(null, ex);
-            }
+            PriceDetail detail = new PriceDetail();
+            detail.Init(model, marked_Price, discountString);
+            _modelList = detail._modelList;
+            _priceList = detail._priceList;
+            _discountList = detail._discountList;
+            _numList = detail._numList;
         }
 
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)

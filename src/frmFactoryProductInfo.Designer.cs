@@ -80,6 +80,7 @@ namespace ScmClient
             this.tbModel.Name = "tbModel";
             this.tbModel.Size = new System.Drawing.Size(262, 21);
             this.tbModel.TabIndex = 6;
+            this.tbModel.TextChanged += new System.EventHandler(this.textChanged);
             // 
             // tbRemark
             // 
@@ -108,6 +109,7 @@ namespace ScmClient
             this.tbName.Name = "tbName";
             this.tbName.Size = new System.Drawing.Size(262, 21);
             this.tbName.TabIndex = 1;
+            this.tbName.TextChanged += new System.EventHandler(this.textChanged);
             // 
             // lbModel
             // 
