@@ -49,6 +49,10 @@ namespace ScmClient
             _dataLayer = dataLayer;
             _listsFactoryProduct = dtos;
             InitializeComponent();
+            // Under Mono, Invoke on a control without a handle runs on the calling thread and makes
+            // the handle there: the hidden progress bar, which the worker invokes on, gets its
+            // handle on this thread, or the completion handler's Invoke would wait forever.
+            IntPtr progressHandle = progressBar1.Handle;
             // With null dtos the combo boxes stay empty, without even the "不变" entry.
             if (dtos != null)
             {
@@ -239,6 +243,68 @@ namespace ScmClient
             _priceList = detail._priceList;
             _discountList = detail._discountList;
             _numList = detail._numList;
+        }
+
+        /// <summary>
+        /// Applies the values that btnOK_Click copied from the combos to every product and stores
+        /// each one; "不变" leaves that field as it is. Returns the message that
+        /// backgroundWorker1_RunWorkerCompleted matches.
+        /// </summary>
+        private string BatchEdit()
+        {
+            double? newQuotingDiscount = quotingDiscount == "不变" ? (double?)null : double.Parse(quotingDiscount);
+            double? newDiscount = discount == "不变" ? (double?)null : double.Parse(discount);
+            double? newAppendixDiscount = appendixDiscount == "不变" ? (double?)null : double.Parse(appendixDiscount);
+            bool failed = false;
+            foreach (FactoryProductDTO dto in _listsFactoryProduct)
+            {
+                if (name != "不变")
+                {
+                    dto.F_Name = name;
+                }
+                if (manufacturer != "不变")
+                {
+                    dto.F_Manufacturer_Name = manufacturer;
+                }
+                if (unit != "不变")
+                {
+                    dto.F_Unit = unit;
+                }
+                if (remark != "不变")
+                {
+                    dto.F_Remark = remark;
+                }
+                if (newQuotingDiscount.HasValue)
+                {
+                    dto.F_Quoting_Discount = newQuotingDiscount.Value;
+                }
+
+                PriceDetail detail = new PriceDetail();
+                detail.Init(dto.F_Model, dto.F_Price, dto.F_PriceDetail);
+                bool changed = false;
+                // Index 0 is the body; an accessory discount leaves a product without accessories as it is.
+                for (int i = 0; i < detail._discountList.Count; i++)
+                {
+                    double? value = i == 0 ? newDiscount : newAppendixDiscount;
+                    if (value.HasValue)
+                    {
+                        detail._discountList[i] = value.Value;
+                        changed = true;
+                    }
+                }
+                if (changed)
+                {
+                    dto.F_PriceDetail = detail.DiscountString();
+                    dto.F_Purchase_Price = detail.PurchasePrice();
+                    dto.F_Purchase_Discount = detail.PurchaseDiscount();
+                }
+                dto.F_Last_Modify_User_Account = _dataLayer.CurrentMemberDTO.F_NickName;
+                if (_dataLayer.UpdateFactoryProduct(dto) != DataLayerResult.Success)
+                {
+                    failed = true;
+                }
+            }
+            return failed ? "编辑失败，请重新提交!" : "编辑成功！";
         }
 
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
