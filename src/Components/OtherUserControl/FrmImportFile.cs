@@ -12,6 +12,10 @@ namespace ScmClient.Components.OtherUserControl
         public FrmImportFile()
         {
             InitializeComponent();
+            // Under Mono, Invoke on a control without a handle runs on the calling thread and makes
+            // the handle there: the hidden progress bar, which the worker invokes on, gets its
+            // handle on this thread, or the completion handler's Invoke would wait forever.
+            IntPtr progressHandle = progressBarX1.Handle;
         }
 
         private void btnBrowse_Click(object sender, EventArgs e)
