@@ -20,22 +20,18 @@ namespace ScmClient.Tests
     static class Ui
     {
         /// <summary>
-        /// Runs the action; each message box it opens is read and answered with the button whose
-        /// text is <paramref name="answer"/> (its only button where it has no such one).
+        /// Runs the action; each form that it opens is handed once, while shown, to the handler.
         /// </summary>
-        public static List<string> Answering(string answer, Action action)
+        public static void WhileOpen(Action<Form> handler, Action action)
         {
-            List<string> texts = new List<string>();
-            HashSet<Form> answered = new HashSet<Form>();
+            HashSet<Form> seen = new HashSet<Form>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form box in Boxes("MyMessageBox").Where(f => f.Visible && answered.Add(f)))
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
                 {
-                    texts.Add(box.Controls.OfType<Label>().First().Text);
-                    List<Button> buttons = box.Controls.OfType<Button>().ToList();
-                    (buttons.FirstOrDefault(b => b.Text == answer) ?? buttons[0]).PerformClick();
+                    handler(form);
                 }
             };
             timer.Start();
@@ -47,6 +43,24 @@ namespace ScmClient.Tests
             {
                 timer.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Runs the action; each message box it opens is read and answered with the button whose
+        /// text is <paramref name="answer"/> (its only button where it has no such one).
+        /// </summary>
+        public static List<string> Answering(string answer, Action action)
+        {
+            List<string> texts = new List<string>();
+            WhileOpen(box =>
+            {
+                if (box.Name == "MyMessageBox")
+                {
+                    texts.Add(box.Controls.OfType<Label>().First().Text);
+                    List<Button> buttons = box.Controls.OfType<Button>().ToList();
+                    (buttons.FirstOrDefault(b => b.Text == answer) ?? buttons[0]).PerformClick();
+                }
+            }, action);
             return texts;
         }
 
@@ -55,27 +69,14 @@ namespace ScmClient.Tests
         /// </summary>
         public static void ChoosingFile(string path, Action action)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
+            WhileOpen(dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-                if (dialog != null)
+                if (dialog.GetType().Name == "DialogForm")
                 {
-                    timer.Stop();
                     dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                     ((Button)dialog.AcceptButton).PerformClick();
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, action);
         }
 
         /// <summary>

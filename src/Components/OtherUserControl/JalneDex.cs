@@ -4,15 +4,11 @@ using System.Windows.Forms;
 using Velnera.Common;
 using SCM.Core.DTO;
 using Velnera.Utils;
-using SCM.Core.ViewDTO;
-using Velnera.Common.ViewDTO;
 using System.Xml;
 using System.IO;
-using ScmClient.LoginForm;
 using Utils.cef;
 using Xilium.CefGlue;
 using Xilium.CefGlue.WindowsForms;
-using BusClient.FactoryManager;
 
 
 
@@ -377,7 +373,7 @@ namespace ScmClient.Components.OtherUserControl
                                 MyMessageBox.MessageBoxShowInformation("元件名称为空、不允许入库！");
                                 return;
                             }
-                            using (var frmBigTable = new FactoryManager.frmFactoryProductInfo(GlobalDefine.m_DataLayer, "new", _factoryProductDto,"2"))
+                            using (var frmBigTable = new frmFactoryProductInfo(GlobalDefine.m_DataLayer, "new", _factoryProductDto,"2"))
                             {
 
                                 if (frmBigTable.AddFactoryProduct(_factoryProductDto))
@@ -428,7 +424,7 @@ namespace ScmClient.Components.OtherUserControl
                         }
                         if (SetProductInfo(productInfo))
                         {
-                            using (var frmBigTable = new FactoryManager.frmFactoryProductInfo(GlobalDefine.m_DataLayer, "new", _factoryProductDto,"2"))
+                            using (var frmBigTable = new frmFactoryProductInfo(GlobalDefine.m_DataLayer, "new", _factoryProductDto,"2"))
                             {
 
                                 if (frmBigTable.AddFactoryProduct(_factoryProductDto))
@@ -582,7 +578,7 @@ namespace ScmClient.Components.OtherUserControl
         {
             // Mutates the caller's DTO.
             dto.F_DataSourcesType = "1";
-            using (var frm = new FactoryManager.frmFactoryProductInfo(GlobalDefine.m_DataLayer, "new", dto,"1"))
+            using (var frm = new frmFactoryProductInfo(GlobalDefine.m_DataLayer, "new", dto,"1"))
             {
 
                 return frm.AddFactoryProduct(dto);
