@@ -14,12 +14,7 @@ namespace ScmClient.Tests
     {
         static DataRowCollection Stored(DataLayer2 store, string name, string model, string maker)
         {
-            QueryFactoryBusDTO query = new QueryFactoryBusDTO();
-            query.F_Name = name;
-            query.F_Model = model;
-            query.F_Manufacturer_Name = maker;
-            store.GetFactoryBusOne2(query);
-            return store.DsFactoryBusOne.Tables[0].Rows;
+            return Ui.Stored<QueryFactoryBusDTO>(store.GetFactoryBusOne2, () => store.DsFactoryBusOne, name, model, maker);
         }
 
         static FactoryBusDTO Bus(string model, string maker)

@@ -12,22 +12,12 @@ namespace ScmClient.Tests
     {
         static DataRowCollection Cabinets(DataLayer2 store, string name, string model, string maker)
         {
-            QueryFactoryCabinetDTO query = new QueryFactoryCabinetDTO();
-            query.F_Name = name;
-            query.F_Model = model;
-            query.F_Manufacturer_Name = maker;
-            store.GetFactoryCabinetOne2(query);
-            return store.DsFactoryCabinetOne.Tables[0].Rows;
+            return Ui.Stored<QueryFactoryCabinetDTO>(store.GetFactoryCabinetOne2, () => store.DsFactoryCabinetOne, name, model, maker);
         }
 
         static DataRowCollection Drawers(DataLayer2 store, string name, string model, string maker)
         {
-            QueryFactoryDrawerDTO query = new QueryFactoryDrawerDTO();
-            query.F_Name = name;
-            query.F_Model = model;
-            query.F_Manufacturer_Name = maker;
-            store.GetFactoryDrawerOne2(query);
-            return store.DsFactoryDrawerOne.Tables[0].Rows;
+            return Ui.Stored<QueryFactoryDrawerDTO>(store.GetFactoryDrawerOne2, () => store.DsFactoryDrawerOne, name, model, maker);
         }
 
         static FactoryCabinetDTO Cabinet(string model, string maker)

@@ -15,12 +15,7 @@ namespace ScmClient.Tests
     {
         public static DataRowCollection Stored(DataLayer2 store, string name, string model, string maker)
         {
-            QueryFactoryProductDTO query = new QueryFactoryProductDTO();
-            query.F_Name = name;
-            query.F_Model = model;
-            query.F_Manufacturer_Name = maker;
-            store.GetFactoryProductOne2(query);
-            return store.DsFactoryProductOne.Tables[0].Rows;
+            return Ui.Stored<QueryFactoryProductDTO>(store.GetFactoryProductOne2, () => store.DsFactoryProductOne, name, model, maker);
         }
 
         public static FactoryProductDTO Product(string model, string priceDetail)

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Velnera.Common;
+using Velnera.Common.DTO;
+using Velnera.Utils;
 using ScmClient.Components;
 using Xunit;
 
@@ -125,6 +128,20 @@ namespace ScmClient.Tests
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).First();
+        }
+
+        /// <summary>
+        /// The stored rows with that name, model and manufacturer, read through one of the store's
+        /// lookups.
+        /// </summary>
+        public static DataRowCollection Stored<TQuery>(Func<TQuery, DataLayerResult> lookup, Func<DataSet> result, string name, string model, string maker) where TQuery : QueryFactoryDTO, new()
+        {
+            TQuery query = new TQuery();
+            query.F_Name = name;
+            query.F_Model = model;
+            query.F_Manufacturer_Name = maker;
+            lookup(query);
+            return result().Tables[0].Rows;
         }
 
         /// <summary>
