@@ -84,20 +84,10 @@ namespace Xilium.CefGlue.WindowsForms
         public int HttpStatusCode { get; private set; }
     }
 
-    public class LoadErrorEventArgs : EventArgs
-    {
-        public LoadErrorEventArgs(CefFrame frame)
-        {
-            Frame = frame;
-        }
-
-        public CefFrame Frame { get; private set; }
-    }
-
     public class CefWebBrowser : Control
     {
         public event EventHandler<LoadEndEventArgs> LoadEnd;
-        public event EventHandler<LoadErrorEventArgs> LoadError;
+        public event EventHandler LoadError;
 
         public CefWebBrowser()
         {
@@ -124,7 +114,7 @@ namespace Xilium.CefGlue.WindowsForms
             }
             else if (LoadError != null)
             {
-                LoadError(this, new LoadErrorEventArgs(frame));
+                LoadError(this, EventArgs.Empty);
             }
         }
     }
