@@ -91,6 +91,9 @@ namespace ScmClient
                 // the combo value. That method, GetPriceUnit and the table rows above must list
                 // the same pairs.
                 cbPriceUnit.SelectedValue = this.GetPriceUnitValue(dto.F_Unit.Trim().ToString());
+                // An empty or unknown unit matches no row and clears the selection; the first
+                // row, "M", is kept then as for an entry without a unit.
+                if (cbPriceUnit.SelectedIndex < 0) cbPriceUnit.SelectedIndex = 0;
             }
 
             // OK has no DialogResult of its own. The dialog closes with OK only after a successful
@@ -190,7 +193,7 @@ namespace ScmClient
                     // not treated as a duplicate.
                     queryDto.F_Name = addDto.F_Name;
                     queryDto.F_Model = tbModel.Text.Trim();
-                    queryDto.F_Manufacturer_Name = this.cbManufactureCpt.Text;
+                    queryDto.F_Manufacturer_Name = addDto.F_Manufacturer_Name;
                     if (_dataLayer.GetFactoryBusOne2(queryDto) != DataLayerResult.Success)
                     {
                         MyMessageBox.MessageBoxShowWarning("操作失败，请重新提交!");
@@ -201,14 +204,16 @@ namespace ScmClient
                         if (_dataLayer.DsFactoryBusOne.Tables[0].Rows.Count > 0)
                         {
                             // Answering No leaves the dialog open with nothing saved. Answering
-                            // Yes, or finding no match, goes on to the insert below.
+                            // Yes replaces the match: it keeps its id and is updated below.
+                            // Without a match the entry is inserted.
                             if (MyMessageBox.MessageBoxShowQuestion("我的母排库中存在相同名称规格的母排，是否替换？")
                                 == DialogResult.No)
                                 return;
+                            addDto.F_Bus_ID = new Guid(_dataLayer.DsFactoryBusOne.Tables[0].Rows[0]["F_Bus_ID"].ToString());
                         }
                     }
 
-                    if (_dataLayer.InsertFactoryBus(addDto) == DataLayerResult.Success)
+                    if ((_dataLayer.DsFactoryBusOne.Tables[0].Rows.Count > 0 ? _dataLayer.UpdateFactoryBus(addDto) : _dataLayer.InsertFactoryBus(addDto)) == DataLayerResult.Success)
                     {
                         this.DialogResult = DialogResult.OK;
                         this.Close();

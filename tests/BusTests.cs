@@ -56,7 +56,7 @@ namespace ScmClient.Tests
         }
 
         [Fact]
-        public void SameBusAsksBeforeReplacingAndNoKeepsTheDialogOpen()
+        public void SameBusAsksBeforeReplacingAndYesReplacesIt()
         {
             DataLayer2 store = Ui.Login("acme", "admin");
             using (frmFactoryBusInfo form = new frmFactoryBusInfo(store, "new", new FactoryBusDTO()))
@@ -64,6 +64,7 @@ namespace ScmClient.Tests
                 Assert.True(form.AddFactoryBus(Bus("80*8", "西电")));
                 form.Show();
                 form.tbModel.Text = "80*8";
+                Ui.Find<NumericUpDown>(form, "doubleInputPrice").Value = 30m;
                 Ui.Find<ComboBox>(form, "cbManufactureCpt").Text = "西电";
                 Button ok = Ui.Find<Button>(form, "btnOK");
                 Assert.Equal(new[] { "我的母排库中存在相同名称规格的母排，是否替换？" }, Ui.Answering("否", ok.PerformClick));
@@ -72,7 +73,9 @@ namespace ScmClient.Tests
                 Ui.Answering("是", ok.PerformClick);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
-            Assert.Equal(2, Stored(store, "铜排", "80*8", "西电").Count);
+            DataRowCollection rows = Stored(store, "铜排", "80*8", "西电");
+            Assert.Equal(1, rows.Count);
+            Assert.Equal(30.0, rows[0]["F_Price"]);
         }
 
         [Fact]
@@ -101,6 +104,15 @@ namespace ScmClient.Tests
             Assert.Equal(dto.F_Bus_ID, row["F_Bus_ID"]);
             Assert.Equal(12.25, row["F_Price"]);
             Assert.Equal(0, Stored(store, "铝排", "80*8", "西电").Count);
+
+            dto.F_Unit = "";
+            using (frmFactoryBusInfo form = new frmFactoryBusInfo(store, "edit", dto))
+            {
+                form.Show();
+                Ui.Find<Button>(form, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal("元/米", Stored(store, "铝排", "100*10", "西电")[0]["F_Unit"]);
         }
 
         [Fact]
