@@ -189,12 +189,13 @@ namespace ScmClient
                         return;
                     }
                     // The question is shown only when a matching row exists. Answering No returns
-                    // without saving and leaves the dialog open.
+                    // without saving and leaves the dialog open; Yes updates the match under its ID.
                     if ((this._dataLayer.DsFactoryCabinetOne.Tables[0].Rows.Count > 0) && (Velnera.Utils.MyMessageBox.MessageBoxShowQuestion("我的柜体库中存在相同名称规格的柜体，是否替换？") == DialogResult.No))
                     {
                         return;
                     }
-                    if (this._dataLayer.InsertFactoryCabinet(dto) == Velnera.Utils.DataLayerResult.Success)
+                    if (this._dataLayer.DsFactoryCabinetOne.Tables[0].Rows.Count > 0) dto.F_Cabinet_ID = new Guid(this._dataLayer.DsFactoryCabinetOne.Tables[0].Rows[0]["F_Cabinet_ID"].ToString());
+                    if (((this._dataLayer.DsFactoryCabinetOne.Tables[0].Rows.Count > 0) ? this._dataLayer.UpdateFactoryCabinet(dto) : this._dataLayer.InsertFactoryCabinet(dto)) == Velnera.Utils.DataLayerResult.Success)
                     {
                         this.DialogResult = DialogResult.OK;
                         this.Close();
@@ -228,7 +229,8 @@ namespace ScmClient
                     {
                         return;
                     }
-                    if (this._dataLayer.InsertFactoryDrawer(dto2) == Velnera.Utils.DataLayerResult.Success)
+                    if (this._dataLayer.DsFactoryDrawerOne.Tables[0].Rows.Count > 0) dto2.F_Drawer_ID = new Guid(this._dataLayer.DsFactoryDrawerOne.Tables[0].Rows[0]["F_Drawer_ID"].ToString());
+                    if (((this._dataLayer.DsFactoryDrawerOne.Tables[0].Rows.Count > 0) ? this._dataLayer.UpdateFactoryDrawer(dto2) : this._dataLayer.InsertFactoryDrawer(dto2)) == Velnera.Utils.DataLayerResult.Success)
                     {
                         this.DialogResult = DialogResult.OK;
                         this.Close();
@@ -447,7 +449,7 @@ namespace ScmClient
             this.tbUnit.Name = "tbUnit";
             this.tbUnit.Size = new Size(0x34, 0x15);
             this.tbUnit.TabIndex = 0x67;
-            this.cbManufactureCpt.DrawMode = DrawMode.OwnerDrawFixed;
+            this.cbManufactureCpt.DrawMode = DrawMode.Normal;
             this.cbManufactureCpt.FormattingEnabled = true;
             this.cbManufactureCpt.Location = new Point(0x52, 0x6f);
             this.cbManufactureCpt.Name = "cbManufactureCpt";

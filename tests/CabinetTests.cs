@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using SCM.Core.DTO;
 using Velnera.Common;
@@ -38,6 +39,33 @@ namespace ScmClient.Tests
             return dto;
         }
 
+        /// <summary>
+        /// Whether the open list shows dark pixels (text) inside its first entry, read off the
+        /// screen.
+        /// </summary>
+        static bool FirstEntryIsPainted(ComboBox combo)
+        {
+            Rectangle below = combo.RectangleToScreen(combo.ClientRectangle);
+            using (Bitmap shot = new Bitmap(below.Width - 8, combo.ItemHeight - 4))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    g.CopyFromScreen(below.Left + 4, below.Bottom + 3, 0, 0, shot.Size);
+                }
+                for (int x = 0; x < shot.Width; x++)
+                {
+                    for (int y = 0; y < shot.Height; y++)
+                    {
+                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+
         [Fact]
         public void NewCabinetStartsWithDefaultsAndAsksBeforeReplacing()
         {
@@ -55,6 +83,9 @@ namespace ScmClient.Tests
                 Assert.Equal("台", form.tbUnit.Text);
                 ComboBox makers = Ui.Find<ComboBox>(form, "cbManufactureCpt");
                 Assert.Equal(new object[] { "西电" }, new ArrayList(makers.Items).ToArray());
+                makers.DroppedDown = true;
+                Assert.True(Ui.WaitFor(() => FirstEntryIsPainted(makers)));
+                makers.DroppedDown = false;
                 form.tbModel.Text = "GGD";
                 form.doubleInputPrice.Text = "1,200.5";
                 makers.Text = "西电";
@@ -65,13 +96,13 @@ namespace ScmClient.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             DataRowCollection rows = Cabinets(store, "柜体", "GGD", "西电");
-            Assert.Equal(2, rows.Count);
-            Assert.Equal(1200.5, rows[1]["F_Price"]);
-            Assert.Equal("台", rows[1]["F_Unit"]);
+            Assert.Equal(1, rows.Count);
+            Assert.Equal(1200.5, rows[0]["F_Price"]);
+            Assert.Equal("台", rows[0]["F_Unit"]);
         }
 
         [Fact]
-        public void NewDrawerStartsWithDrawerDefaults()
+        public void NewDrawerStartsWithDrawerDefaultsAndYesReplacesTheSameDrawer()
         {
             DataLayer2 store = Ui.Login("acme", "admin");
             using (frmFactoryCabinetInfo form = new frmFactoryCabinetInfo(store, "new", new FactoryDrawerDTO()))
@@ -83,6 +114,17 @@ namespace ScmClient.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             Assert.Equal("只", Drawers(store, "抽屉", "1/2", "")[0]["F_Unit"]);
+            using (frmFactoryCabinetInfo form = new frmFactoryCabinetInfo(store, "new", new FactoryDrawerDTO()))
+            {
+                form.Show();
+                form.tbModel.Text = "1/2";
+                form.doubleInputPrice.Text = "80";
+                Assert.Equal(new[] { "我的抽屉库中存在相同名称规格的抽屉，是否替换？" }, Ui.Answering("是", Ui.Find<Button>(form, "btnOK").PerformClick));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            DataRowCollection rows = Drawers(store, "抽屉", "1/2", "");
+            Assert.Equal(1, rows.Count);
+            Assert.Equal(80.0, rows[0]["F_Price"]);
         }
 
         [Fact]
