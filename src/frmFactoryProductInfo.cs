@@ -123,7 +123,7 @@ namespace ScmClient
                 newDTO.F_Quoting_Discount = double.Parse(dbInputQuotingDiscount.Value.ToString());
                 newDTO.F_Remark = tbRemark.Text.Trim();
                 // A new record may be seeded from an existing DTO. It keeps that record's two
-                // custom IDs but always gets a fresh product ID.
+                // custom IDs but gets a fresh product ID unless it replaces a match below.
                 if (_factoryProductDTO != null)
                 {
                     newDTO.F_Dalritec_ID = _factoryProductDTO.F_Dalritec_ID;
@@ -155,15 +155,16 @@ namespace ScmClient
                 }
                 if (_dataLayer.DsFactoryProductOne.Tables[0].Rows.Count > 0)
                 {
-                    // Answering Yes still inserts with the new GUID. AddFactoryProduct instead
-                    // reuses the matched row's ID and updates.
+                    // Answering Yes replaces the match, as AddFactoryProduct does: the matched
+                    // row's ID is reused and that row updated.
                     DialogResult d = MyMessageBox.MessageBoxShowQuestion("物料库中存在相同名称规格的元件，是否替换？");
                     if (d == DialogResult.No)
                     {
                         return;
                     }
+                    newDTO.F_Product_ID = new Guid(_dataLayer.DsFactoryProductOne.Tables[0].Rows[0]["F_Product_ID"].ToString());
                 }
-                DataLayerResult r2 = _dataLayer.InsertFactoryProduct(newDTO);
+                DataLayerResult r2 = _dataLayer.DsFactoryProductOne.Tables[0].Rows.Count > 0 ? _dataLayer.UpdateFactoryProduct(newDTO) : _dataLayer.InsertFactoryProduct(newDTO);
                 if (r2 == DataLayerResult.Success)
                 {
                     this.DialogResult = DialogResult.OK;

@@ -81,7 +81,7 @@ namespace ScmClient.Tests
         }
 
         [Fact]
-        public void RefusesEmptyNameLongMakerAndAsksBeforeReplacing()
+        public void RefusesEmptyNameLongMakerAndAsksBeforeReplacingTheSameProduct()
         {
             DataLayer2 store = Ui.Login("acme", "admin");
             using (frmFactoryProductInfo form = new frmFactoryProductInfo(store, "new", null, "0"))
@@ -99,8 +99,14 @@ namespace ScmClient.Tests
                 Ui.Find<TextBox>(form, "tbManufacturer").Text = "正泰";
                 Assert.Equal(new[] { "物料库中存在相同名称规格的元件，是否替换？" }, Ui.Answering("否", ok.PerformClick));
                 Assert.True(form.Visible);
+                Assert.Equal(1, Stored(store, "断路器", "NM1", "正泰").Count);
+                Ui.Find<TextBox>(form, "tbRemark").Text = "替换";
+                Ui.Answering("是", ok.PerformClick);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
             }
-            Assert.Equal(1, Stored(store, "断路器", "NM1", "正泰").Count);
+            DataRowCollection rows = Stored(store, "断路器", "NM1", "正泰");
+            Assert.Equal(1, rows.Count);
+            Assert.Equal("替换", rows[0]["F_Remark"]);
         }
 
         [Fact]
