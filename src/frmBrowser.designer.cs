@@ -83,12 +83,13 @@ namespace ScmClient
                     }
                 }
                 base.Close();
+                return;
             }
             if (!this._isShowed)
             {
                 this._isShowed = true;
-                this.ChangeZoomSize(this.buttonItem12, 2);
                 this._axBrowser = (SHDocVw.WebBrowser)this.webBrowser1.ActiveXInstance;
+                this.ChangeZoomSize(this.buttonItem12, 2);
                 if (!string.IsNullOrEmpty(this.webBrowser1.Document.Title))
                 {
                     base.Text = this.webBrowser1.Document.Title;

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,6 +34,17 @@ namespace ScmClient.Tests
             form = new frmBrowser("about:blank", false, 300, 400);
             form.Show();
             form.CloseByScript();
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void DownloadWindowClosesWhenItsPageHasLoaded()
+        {
+            // Mono's WebBrowser raises no DocumentCompleted, so the form's handler is called as
+            // the browser would call it.
+            frmBrowser form = new frmBrowser("about:blank", true, (IWin32Window)null);
+            typeof(frmBrowser).GetMethod("webBrowser1_DocumentCompleted", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { form.webBrowser1, new WebBrowserDocumentCompletedEventArgs(new Uri("about:blank")) });
             Assert.True(form.IsDisposed);
         }
     }
