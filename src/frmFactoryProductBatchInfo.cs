@@ -128,9 +128,8 @@ namespace ScmClient
                         // and zeros are not offered there.
                         if (i == 0)
                         {
-                            // An empty discount list throws here. The catch below then stops the
-                            // loop for every remaining part.
-                            if (!cmbDiscount.Items.Contains(_discountList[0]))
+                            // An empty discount list offers 1, as the Add below does.
+                            if (!cmbDiscount.Items.Contains(i < _discountList.Count ? _discountList[0] : 1))
                             {
                                 cmbDiscount.Items.Add(i < _discountList.Count ? _discountList[0] : 1);
                             }
