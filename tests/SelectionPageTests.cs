@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -130,11 +131,13 @@ namespace ScmClient.Tests
             Assert.True(page.m_DataLayer.CurrentFactoryDTO.IsAdminLogin);
 
             int dialogs = 0;
+            List<Form> logins = new List<Form>();
             Action<Form> cancelLogin = form =>
             {
                 if (form is frmLogin)
                 {
                     dialogs++;
+                    logins.Add(form);
                     form.DialogResult = DialogResult.Cancel;
                 }
             };
@@ -148,6 +151,7 @@ namespace ScmClient.Tests
             Assert.Equal(1, dialogs);
             Ui.WhileOpen(cancelLogin, () => page.SwitchUser("", "", "", ""));
             Assert.Equal(2, dialogs);
+            Assert.True(logins.All(form => form.IsDisposed));
             Assert.True(page.Visible);
         }
 

@@ -88,7 +88,7 @@ namespace ScmClient.Components.OtherUserControl
             {
                 string[] files = (string[])e.Argument;
                 e.Result = myProductControl.ImportFile2FactoryProduct(files);
-                labelX10.Text = e.Result.ToString();
+                this.Invoke(new EventHandler(delegate { labelX10.Text = e.Result.ToString(); }));
             }
             catch (Exception ex)
             {

@@ -119,10 +119,12 @@ namespace ScmClient.Components.OtherUserControl
                 var result = m_DataLayer.OtherLogin(GlobalDefines.LoginInfoByOther);
                 if (result != DataLayerResult.Success)
                 {
-                    var frm = new frmLogin();
-                    frm.Activate();
-                    var frmResult = frm.ShowDialog();
-                    return frmResult;
+                    using (var frm = new frmLogin())
+                    {
+                        frm.Activate();
+                        var frmResult = frm.ShowDialog();
+                        return frmResult;
+                    }
                 }
                 return DialogResult.OK;
             }
@@ -131,17 +133,21 @@ namespace ScmClient.Components.OtherUserControl
                 var result = m_DataLayer.NewLogin(_TenantName, _UserName, _Password, 10000);
                 if (result != DataLayerResult.Success)
                 {
-                    var frm = new frmLogin();
-                    frm.Activate();
-                    var frmResult = frm.ShowDialog();
-                    return frmResult;
+                    using (var frm = new frmLogin())
+                    {
+                        frm.Activate();
+                        var frmResult = frm.ShowDialog();
+                        return frmResult;
+                    }
                 }
                 return DialogResult.OK;
             }
-            var form = new frmLogin();
-            form.Activate();
-            var frmresult = form.ShowDialog();
-            return frmresult;
+            using (var form = new frmLogin())
+            {
+                form.Activate();
+                var frmresult = form.ShowDialog();
+                return frmresult;
+            }
         }
 
         #endregion
