@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using ScmClient.Components.ProductSelect;
 using Xunit;
@@ -14,7 +16,8 @@ namespace ScmClient.Tests
         {
             Font font = new Font(FontFamily.GenericSansSerif, 12);
             SizeF text;
-            using (Graphics g = new Control().CreateGraphics())
+            using (Control control = new Control())
+            using (Graphics g = control.CreateGraphics())
             {
                 text = g.MeasureString("断路器", font);
             }
@@ -25,6 +28,15 @@ namespace ScmClient.Tests
             Assert.Equal(new Size(cap + width + cap + 10, height), GetImage.GetLabelItemImage("断路器", font, Color.Black).Size);
             Assert.Equal(new Size(width + 10, height), GetImage.GetMyRadioButtonImage("断路器", font, Color.Black, Color.White).Size);
             Assert.Equal(new Size(width + 20, height + 12), GetImage.GetTabControlImage("断路器", font, Color.Black, Color.White, true).Size);
+
+            // Mono keeps every window handle in NativeWindow's table until it is destroyed; the
+            // measuring control of each call must leave none behind.
+            ICollection handles = (ICollection)typeof(NativeWindow).GetField("window_collection", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            int before = handles.Count;
+            GetImage.GetLabelItemImage("断路器", font, Color.Black).Dispose();
+            GetImage.GetMyRadioButtonImage("断路器", font, Color.Black, Color.White).Dispose();
+            GetImage.GetTabControlImage("断路器", font, Color.Black, Color.White, false).Dispose();
+            Assert.Equal(before, handles.Count);
         }
 
         [Fact]

@@ -13,7 +13,8 @@ namespace ScmClient.Components.ProductSelect
             {
                 int m = 0, s = 0, x = 0, y = 0, _as = 0, by = 0, _do = 0, dr = 0, ds = 10, dt = 0;
 
-                using (Graphics g = new Control().CreateGraphics())
+                using (Control control = new Control())
+                using (Graphics g = control.CreateGraphics())
                 {
 
                     SizeF size = g.MeasureString(text, font2);
@@ -49,6 +50,7 @@ namespace ScmClient.Components.ProductSelect
                 {
                     G.DrawImage(bitmap1, new Point(ds, _do));
                 }
+                bitmap1.Dispose();
 
                 Image contextMenuStripImage = bitmap2;
 
@@ -62,7 +64,8 @@ namespace ScmClient.Components.ProductSelect
             {
                 int m = 0, s = 0, x = 0, y = 0, _as = 0, by = 0, _do = 0, dr = 0, ds = 10, dt = 0;
              
-                using (Graphics g = new Control().CreateGraphics())
+                using (Control control = new Control())
+                using (Graphics g = control.CreateGraphics())
                 {
                      
                     SizeF size = g.MeasureString(text, font2);
@@ -86,6 +89,7 @@ namespace ScmClient.Components.ProductSelect
                 {
                     G.DrawImage(bitmap1, new Point(ds, _do));
                 }
+                bitmap1.Dispose();
 
                 Image contextMenuStripImage = bitmap2;
 
@@ -101,7 +105,8 @@ namespace ScmClient.Components.ProductSelect
                 // bitmap adds 3 px more above and below.
                 int m = 0, s = 0, x = 3, y = 3, _as = 10, by = 10, _do = 3, dr = 3, ds = 0, dt = 0;
 
-                using (Graphics g = new Control().CreateGraphics())
+                using (Control control = new Control())
+                using (Graphics g = control.CreateGraphics())
                 {
 
                     SizeF size = g.MeasureString(text, font2);
@@ -120,12 +125,18 @@ namespace ScmClient.Components.ProductSelect
                         // The pill is two circles whose diameter is the bitmap height, joined by a
                         // rectangle from h/2 to width - h/2. For example, with width 80 and height
                         // 24, the rectangle starts at 12 and is 56 wide.
-                        G.FillEllipse(new SolidBrush(backColor), 0, 0, bitmap1.Height, bitmap1.Height);
-                        G.FillRectangle(new SolidBrush(backColor), bitmap1.Height / 2f, 0, bitmap1.Width - bitmap1.Height, bitmap1.Height);                        
-                        G.FillEllipse(new SolidBrush(backColor), bitmap1.Width - bitmap1.Height, 0, bitmap1.Height, bitmap1.Height);                        
+                        using (Brush backBrush = new SolidBrush(backColor))
+                        {
+                            G.FillEllipse(backBrush, 0, 0, bitmap1.Height, bitmap1.Height);
+                            G.FillRectangle(backBrush, bitmap1.Height / 2f, 0, bitmap1.Width - bitmap1.Height, bitmap1.Height);
+                            G.FillEllipse(backBrush, bitmap1.Width - bitmap1.Height, 0, bitmap1.Height, bitmap1.Height);
+                        }
                     }
 
-                    G.DrawString(text, font2, new SolidBrush(textColor), _as, x);
+                    using (Brush brush1 = new SolidBrush(textColor))
+                    {
+                        G.DrawString(text, font2, brush1, _as, x);
+                    }
                 }
 
                 Bitmap bitmap2 = new Bitmap(bitmap1.Width + ds + dt, bitmap1.Height + _do + dr);
@@ -133,6 +144,7 @@ namespace ScmClient.Components.ProductSelect
                 {
                     G.DrawImage(bitmap1, new Point(ds, _do));
                 }               
+                bitmap1.Dispose();
 
                 Image contextMenuStripImage = bitmap2;
 
