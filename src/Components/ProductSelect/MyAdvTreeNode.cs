@@ -100,8 +100,8 @@ namespace ScmClient.Components.ProductSelect
         private Dictionary<string, T_ProductAppendix> _productAppendixDictionary;
 
         /// <summary>
-        /// Built once, on first access, and cached. Without a class ID or an inner model it stays
-        /// an empty dictionary.
+        /// Built once, on first access, and cached. Without a class ID, an inner model or the
+        /// class data it stays an empty dictionary.
         /// </summary>
         public Dictionary<string, T_ProductAppendix> ProductAppendixDictionary
         {
@@ -133,7 +133,7 @@ namespace ScmClient.Components.ProductSelect
                                 _ProductAppendix_CustomIDs[i] = _ProductAppendix_CustomIDs[i].TrimEnd(new char[] { '*' });
                             }
                         }
-                        if (_ProductAppendix_CustomIDs.Count > 0)
+                        if (_ProductAppendix_CustomIDs.Count > 0 && DsDataSet != null)
                         {
                             // Searches every class except the product's own class for appendix
                             // rows. Values are quote-escaped so IDs containing an apostrophe still
@@ -342,9 +342,16 @@ namespace ScmClient.Components.ProductSelect
             this.Cells.Add(new Cell(Velnera.Utils.StringUtils.ConvertDouble((1.0 - supplierDiscount) * price + (1.0 - supplierDiscount4Appendix) * appendixTotalPrice) + isNoPriceStr));
             this.Cells.Add(new Cell(Velnera.Utils.StringUtils.ConvertDouble(totalPrice) + isNoPriceStr));
             // The effective discount is the discounted total over the list total. With the numbers
-            // above this is 125 * 100 / 150, shown as about 83.33%. Nothing here checks totalPrice
-            // before dividing.
-            this.Cells.Add(new Cell(Velnera.Utils.StringUtils.ConvertDouble((supplierDiscount * price + supplierDiscount4Appendix * appendixTotalPrice) * 100 / totalPrice) + "%"));
+            // above this is 125 * 100 / 150, shown as about 83.33%. A zero total leaves the cell
+            // blank, as in the last constructor.
+            if (totalPrice != 0)
+            {
+                this.Cells.Add(new Cell(Velnera.Utils.StringUtils.ConvertDouble((supplierDiscount * price + supplierDiscount4Appendix * appendixTotalPrice) * 100 / totalPrice) + "%"));
+            }
+            else
+            {
+                this.Cells.Add(new Cell());
+            }
             Cell cell = new Cell(Velnera.Utils.StringUtils.ConvertDouble(supplierDiscount * price + supplierDiscount4Appendix * appendixTotalPrice) + isNoPriceStr);
             cell.Name = "price";
             this.Cells.Add(cell);

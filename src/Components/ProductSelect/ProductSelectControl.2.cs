@@ -310,9 +310,9 @@ namespace ScmClient.Components.ProductSelect
         private void SearchT_ProductByClass(string F_InnerModel)
         {
             bool bb = false;
-            // The worker started in Refresh sets this flag after it has merged product IDs, and it
-            // holds the same lock while writing them.
-            lock (_isRealProductID)
+            // The worker started in Refresh has the UI thread merge product IDs and set this flag,
+            // under the same lock.
+            lock (_isRealProductIDLock)
             {
                 bb = (bool)_isRealProductID;
             }
@@ -338,10 +338,10 @@ namespace ScmClient.Components.ProductSelect
 
             #endregion
 
-            // The flag is read again because the worker runs on its own thread and may have
-            // finished while the product was being built.
+            // The flag is read again because the IDs may have been merged while the product was
+            // being built.
             bb = false;
-            lock (_isRealProductID)
+            lock (_isRealProductIDLock)
             {
                 bb = (bool)_isRealProductID;
             }
@@ -683,12 +683,15 @@ namespace ScmClient.Components.ProductSelect
                         dlResult = _dataLayer.GetProductIDs(class_ID, out ds);
                         if (GlobalDefine.CheckResult(dlResult) == DataLayerResult.Ok)
                         {
-                            // IDs are copied by row position, so they are used only when both
-                            // tables have the same row count. Otherwise _isRealProductID stays
-                            // false and no views are recorded.
-                            if (ds.Tables[0].Rows.Count == _dsDataSet.Tables["T_Product"].Rows.Count)
+                            // IDs are copied by row position on the UI thread, which alone reads
+                            // and reloads _dsDataSet, so they are used only while it still holds
+                            // this class and both tables have the same row count. Otherwise
+                            // _isRealProductID stays false and no views are recorded.
+                            this.Invoke(new EventHandler(delegate
                             {
-                                lock (_isRealProductID)
+                            if (_T_Class != null && _T_Class.F_Class_ID == class_ID && ds.Tables[0].Rows.Count == _dsDataSet.Tables["T_Product"].Rows.Count)
+                            {
+                                lock (_isRealProductIDLock)
                                 {
                                     if (!_dsDataSet.Tables["T_Product"].Columns.Contains("F_Product_ID"))
                                     {
@@ -703,6 +706,7 @@ namespace ScmClient.Components.ProductSelect
                                     _isRealProductID = true;
                                 }
                             }
+                            }));
                         }
                     }
                     catch (Exception ex)

@@ -640,7 +640,8 @@ namespace ScmClient.Components.ProductSelect
                     if (childMyCheckBoxPanel.T_ProductAppendix != null)
                     {
                         // Detached so the child's own handler does not run and rebuild the option
-                        // area for the child; its list entry is removed here instead.
+                        // area for the child; its list entry is removed here instead, and its
+                        // children are cleared below.
                         childMyCheckBoxPanel.CheckBoxItem.CheckedChanged -= this.checkBox_CheckedChanged4App;
                         childMyCheckBoxPanel.CheckBoxItem.Checked = false;
                         childMyCheckBoxPanel.CheckBoxItem.CheckedChanged += this.checkBox_CheckedChanged4App;
@@ -700,6 +701,13 @@ namespace ScmClient.Components.ProductSelect
                         }
                     }
 
+                    // The child was unchecked without its handler, so its own children are
+                    // cleared here; their handlers stay attached and carry this further down.
+                    foreach (MyCheckBoxPanel grandchildMyCheckBoxPanel in childMyCheckBoxPanel.ChildCheckBoxList)
+                    {
+                        grandchildMyCheckBoxPanel.Visible2 = false;
+                        grandchildMyCheckBoxPanel.CheckBoxItem.Checked = false;
+                    }
 
                 }
 

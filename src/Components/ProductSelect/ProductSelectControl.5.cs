@@ -47,7 +47,8 @@ namespace ScmClient.Components.ProductSelect
 
             if (newX.TotalDiscountPrice == newY.TotalDiscountPrice)
             {
-                // Equal prices fall back to SupplierOrderID, lower first.
+                // Equal prices fall back to SupplierOrderID, lower first; equal IDs are equal.
+                if (newX.SupplierOrderID == newY.SupplierOrderID) return 0;
                 if (newX.SupplierOrderID >= newY.SupplierOrderID)
                 {
                     return 1;
@@ -82,6 +83,7 @@ namespace ScmClient.Components.ProductSelect
 
             if (newX.TotalDiscountPrice == newY.TotalDiscountPrice)
             {
+                if (newX.SupplierOrderID == newY.SupplierOrderID) return 0;
                 if (newX.SupplierOrderID >= newY.SupplierOrderID)
                 {
                     return 1;

@@ -75,29 +75,30 @@ namespace ScmClient.Components.ProductSelect
         {
             get
             {
+                Dictionary<string, T_Supplier> suppliers = _t_SupplierDictionary;
                 try
                 {
-                    // The dictionary is created before the query, so a failed query or an empty
-                    // supplier list leaves an empty dictionary cached, and later reads do not
-                    // query again. Assigning null through the setter makes the next read rebuild
-                    // it.
-                    if (_t_SupplierDictionary == null)
+                    // The dictionary is cached only once the whole list has been read, so a failed
+                    // query is made again on the next read; an empty list stays cached. Assigning
+                    // null through the setter makes the next read rebuild it.
+                    if (suppliers == null)
                     {
-                        _t_SupplierDictionary = new Dictionary<string, T_Supplier>();
+                        suppliers = new Dictionary<string, T_Supplier>();
                         DataLayerResult dataLayerResult = _dataLayer.GetMySupplierList();
-                        if (GlobalDefine.CheckResult(dataLayerResult) != Velnera.Common.AccessLayer.DataQueryResult.Success) return _t_SupplierDictionary;
-                        if (_dataLayer.DsMySupplierList == null) return _t_SupplierDictionary;
+                        if (GlobalDefine.CheckResult(dataLayerResult) != Velnera.Common.AccessLayer.DataQueryResult.Success) return suppliers;
+                        if (_dataLayer.DsMySupplierList == null) return suppliers;
                         foreach (DataRow dr in _dataLayer.DsMySupplierList.Tables[0].Rows)
                         {
                             T_Supplier t_Supplier = new T_Supplier(dr);
-                            // A duplicate F_Supplier_ID makes Add throw; the catch below swallows
-                            // it and keeps the suppliers added so far.
-                            _t_SupplierDictionary.Add(t_Supplier.F_Supplier_ID, t_Supplier);
+                            // A supplier ID listed twice keeps its first row.
+                            if (!suppliers.ContainsKey(t_Supplier.F_Supplier_ID))
+                                suppliers.Add(t_Supplier.F_Supplier_ID, t_Supplier);
                         }
+                        _t_SupplierDictionary = suppliers;
                     }
                 }
                 catch { }
-                return _t_SupplierDictionary;
+                return suppliers;
             }
             set
             {
@@ -173,6 +174,10 @@ namespace ScmClient.Components.ProductSelect
         /// Stored as object but initialised with a bool.
         /// </summary>
         private object _isRealProductID = false;//表示当前产品是否是真实的产品(而不是添加附件)
+        /// <summary>
+        /// Guards _isRealProductID; the flag itself is reassigned, so it cannot be the lock.
+        /// </summary>
+        private readonly object _isRealProductIDLock = new object();
         private Dictionary<string, DataRow> _productDic = new Dictionary<string, DataRow>();
         private double? _newPrice = null;
 
@@ -279,7 +284,6 @@ namespace ScmClient.Components.ProductSelect
         /// Static, so one value is shared by every instance of this control.
         /// </summary>
         private static RunWorkerCompletedEventHandler backgroundWorker4Pic_WorkerCompleted = null;
-        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
 
         public void Refresh(string class_ID, Velnera.Common.DataLayer2 dataLayer)
         {
