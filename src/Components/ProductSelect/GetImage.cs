@@ -11,7 +11,7 @@ namespace ScmClient.Components.ProductSelect
             // Only the name and size are copied, so the text is always drawn in the regular style.
             using (Font font2 = new Font(font.Name, font.Size))
             {
-                int m = 0, s = 0, x = 0, y = 0, _as = 0, by = 0, _do = 0, dr = 0, ds = 10, dt = 0;
+                int textWidth = 0, textHeight = 0, paddingTop = 0, paddingBottom = 0, paddingLeft = 0, paddingRight = 0, marginTop = 0, marginBottom = 0, marginLeft = 10, marginRight = 0;
 
                 using (Control control = new Control())
                 using (Graphics g = control.CreateGraphics())
@@ -19,42 +19,40 @@ namespace ScmClient.Components.ProductSelect
 
                     SizeF size = g.MeasureString(text, font2);
                     // The width is rounded up so the text is not clipped.
-                    m = (int)Math.Ceiling(size.Width);
+                    textWidth = (int)Math.Ceiling(size.Width);
 
-                    s = (int)Math.Ceiling(g.MeasureString(text, font2).Height);
+                    textHeight = (int)Math.Ceiling(g.MeasureString(text, font2).Height);
                 }
-                int n = s + x + y;
-                // Each end cap is scaled to height n with its aspect ratio kept, so a 20x40 cap at
-                // n = 20 becomes 10 px wide.
-                int v = (int)Math.Round(ScmClient.Properties.Resources.left.Width * n * 1.0f / ScmClient.Properties.Resources.left.Height, 0);
-                int w = (int)Math.Round(ScmClient.Properties.Resources.right2.Width * n * 1.0f / ScmClient.Properties.Resources.right2.Height, 0);
+                int height = textHeight + paddingTop + paddingBottom;
+                // Each end cap is scaled to the image height with its aspect ratio kept, so a 20x40
+                // cap at a height of 20 becomes 10 px wide.
+                int leftWidth = (int)Math.Round(ScmClient.Properties.Resources.left.Width * height * 1.0f / ScmClient.Properties.Resources.left.Height, 0);
+                int rightWidth = (int)Math.Round(ScmClient.Properties.Resources.right2.Width * height * 1.0f / ScmClient.Properties.Resources.right2.Height, 0);
                 // The width is the left cap, then the text run, then the right cap. The middle
                 // image is stretched to fill the text run.
-                Bitmap bitmap1 = new Bitmap(v + _as + by + m + w, n);
+                Bitmap bitmap1 = new Bitmap(leftWidth + paddingLeft + paddingRight + textWidth + rightWidth, height);
 
                 using (Graphics G = Graphics.FromImage(bitmap1))
                 {
-                    G.DrawImage(ScmClient.Properties.Resources.left, new Rectangle(0, 0, v,bitmap1.Height));
-                    G.DrawImage(ScmClient.Properties.Resources.middle, new Rectangle(v, 0,_as + by + m, bitmap1.Height));
-                    G.DrawImage(ScmClient.Properties.Resources.right2, new Rectangle(v + _as + by + m, 0, w, bitmap1.Height));
+                    G.DrawImage(ScmClient.Properties.Resources.left, new Rectangle(0, 0, leftWidth,bitmap1.Height));
+                    G.DrawImage(ScmClient.Properties.Resources.middle, new Rectangle(leftWidth, 0,paddingLeft + paddingRight + textWidth, bitmap1.Height));
+                    G.DrawImage(ScmClient.Properties.Resources.right2, new Rectangle(leftWidth + paddingLeft + paddingRight + textWidth, 0, rightWidth, bitmap1.Height));
                     using (Brush brush1 = new SolidBrush(textColor))
                     {
-                        G.DrawString(text, font2, brush1, v + _as, x);
+                        G.DrawString(text, font2, brush1, leftWidth + paddingLeft, paddingTop);
                     }
                 }
 
-                // The result is copied onto a larger bitmap with ds = 10, shifting the image 10 px
-                // right. The margin stays transparent, so a 100 px image becomes 110 px.
-                Bitmap bitmap2 = new Bitmap(bitmap1.Width + ds + dt, bitmap1.Height + _do + dr);
+                // The result is copied onto a larger bitmap with a left margin of 10, shifting the
+                // image 10 px right. The margin stays transparent, so a 100 px image becomes 110 px.
+                Bitmap bitmap2 = new Bitmap(bitmap1.Width + marginLeft + marginRight, bitmap1.Height + marginTop + marginBottom);
                 using (Graphics G = Graphics.FromImage(bitmap2))
                 {
-                    G.DrawImage(bitmap1, new Point(ds, _do));
+                    G.DrawImage(bitmap1, new Point(marginLeft, marginTop));
                 }
                 bitmap1.Dispose();
 
-                Image contextMenuStripImage = bitmap2;
-
-                return contextMenuStripImage;
+                return bitmap2;
             }
         }
 
@@ -62,38 +60,36 @@ namespace ScmClient.Components.ProductSelect
         {
             using (Font font2 = new Font(font.Name, font.Size))
             {
-                int m = 0, s = 0, x = 0, y = 0, _as = 0, by = 0, _do = 0, dr = 0, ds = 10, dt = 0;
+                int textWidth = 0, textHeight = 0, paddingTop = 0, paddingBottom = 0, paddingLeft = 0, paddingRight = 0, marginTop = 0, marginBottom = 0, marginLeft = 10, marginRight = 0;
              
                 using (Control control = new Control())
                 using (Graphics g = control.CreateGraphics())
                 {
                      
                     SizeF size = g.MeasureString(text, font2);
-                    m=(int)Math.Ceiling(size.Width);
+                    textWidth=(int)Math.Ceiling(size.Width);
 
-                    s = (int)Math.Ceiling(g.MeasureString(text,font2).Height);
+                    textHeight = (int)Math.Ceiling(g.MeasureString(text,font2).Height);
                 }
 
-                Bitmap bitmap1 = new Bitmap(_as + by + m, s + x + y);
+                Bitmap bitmap1 = new Bitmap(paddingLeft + paddingRight + textWidth, textHeight + paddingTop + paddingBottom);
                 using (Graphics G = Graphics.FromImage(bitmap1))
                 {
                     G.Clear(backColor);
                     using (Brush brush1 = new SolidBrush(textColor))
                     {
-                        G.DrawString(text, font2, brush1, _as, x);
+                        G.DrawString(text, font2, brush1, paddingLeft, paddingTop);
                     }
                 }
 
-                Bitmap bitmap2 = new Bitmap(bitmap1.Width + ds + dt, bitmap1.Height + _do + dr);
+                Bitmap bitmap2 = new Bitmap(bitmap1.Width + marginLeft + marginRight, bitmap1.Height + marginTop + marginBottom);
                 using (Graphics G = Graphics.FromImage(bitmap2))
                 {
-                    G.DrawImage(bitmap1, new Point(ds, _do));
+                    G.DrawImage(bitmap1, new Point(marginLeft, marginTop));
                 }
                 bitmap1.Dispose();
 
-                Image contextMenuStripImage = bitmap2;
-
-                return contextMenuStripImage;
+                return bitmap2;
             }
         }
 
@@ -103,19 +99,19 @@ namespace ScmClient.Components.ProductSelect
             {
                 // The text gets 10 px of padding left and right and 3 px top and bottom. The outer
                 // bitmap adds 3 px more above and below.
-                int m = 0, s = 0, x = 3, y = 3, _as = 10, by = 10, _do = 3, dr = 3, ds = 0, dt = 0;
+                int textWidth = 0, textHeight = 0, paddingTop = 3, paddingBottom = 3, paddingLeft = 10, paddingRight = 10, marginTop = 3, marginBottom = 3, marginLeft = 0, marginRight = 0;
 
                 using (Control control = new Control())
                 using (Graphics g = control.CreateGraphics())
                 {
 
                     SizeF size = g.MeasureString(text, font2);
-                    m = (int)Math.Ceiling(size.Width);
+                    textWidth = (int)Math.Ceiling(size.Width);
 
-                    s = (int)Math.Ceiling(g.MeasureString(text, font2).Height);
+                    textHeight = (int)Math.Ceiling(g.MeasureString(text, font2).Height);
                 }
 
-                Bitmap bitmap1 = new Bitmap(_as + by + m, s + x + y);
+                Bitmap bitmap1 = new Bitmap(paddingLeft + paddingRight + textWidth, textHeight + paddingTop + paddingBottom);
                 using (Graphics G = Graphics.FromImage(bitmap1))
                 {
                     G.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -135,20 +131,18 @@ namespace ScmClient.Components.ProductSelect
 
                     using (Brush brush1 = new SolidBrush(textColor))
                     {
-                        G.DrawString(text, font2, brush1, _as, x);
+                        G.DrawString(text, font2, brush1, paddingLeft, paddingTop);
                     }
                 }
 
-                Bitmap bitmap2 = new Bitmap(bitmap1.Width + ds + dt, bitmap1.Height + _do + dr);
+                Bitmap bitmap2 = new Bitmap(bitmap1.Width + marginLeft + marginRight, bitmap1.Height + marginTop + marginBottom);
                 using (Graphics G = Graphics.FromImage(bitmap2))
                 {
-                    G.DrawImage(bitmap1, new Point(ds, _do));
+                    G.DrawImage(bitmap1, new Point(marginLeft, marginTop));
                 }               
                 bitmap1.Dispose();
 
-                Image contextMenuStripImage = bitmap2;
-
-                return contextMenuStripImage;
+                return bitmap2;
             }
         }
     }
