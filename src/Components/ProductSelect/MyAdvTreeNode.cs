@@ -31,7 +31,7 @@ namespace ScmClient.Components.ProductSelect
                     && !string.IsNullOrEmpty(F_Class_ID))
                 {
                     Velnera.Utils.DataLayerResult result = _dataLayer.GetData4ProductSelect(F_Class_ID);
-                    if (GlobalDefine.CheckResult(result) == Velnera.Utils.AlertType.Success && _dataLayer.DsData4ProductSelect != null)
+                    if (GlobalDefine.CheckResult(result) == DlgCheckResult.Ok && _dataLayer.DsData4ProductSelect != null)
                     {
                         _dsDataSet = new DataSet();
                         // Merged into a fresh DataSet so the node holds its own copy, not the data

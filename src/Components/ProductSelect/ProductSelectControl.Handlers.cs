@@ -48,7 +48,7 @@ namespace ScmClient.Components.ProductSelect
                 DataLayerResult iRet = _dataLayer.InsertDiscount(_T_Class.F_Manufacturer_ID, frmInsert.checkBoxX1.Checked ? "" : _T_Class.F_Class_ID,
                     (double)frmInsert.doubleInput1.Value / 100, (double)frmInsert.doubleInput2.Value / 100, frmInsert.textBoxX4.Text, frmInsert.textBoxX5.Text, _dataLayer.CurrentMemberDTO.F_Tenant_ID.ToString(), _dataLayer.CurrentMemberDTO.F_Member_ID.ToString(), null, GetUserType());
 
-                if (iRet == DataLayerResult.OK)
+                if (iRet == DataLayerResult.Success)
                 {
                     try
                     {
@@ -85,7 +85,7 @@ namespace ScmClient.Components.ProductSelect
             if (_dataLayer.InsertPriceVote(_currentT_Product.F_Product_ID, true, "",
                 _dataLayer.CurrentMemberDTO.F_Tenant_ID.ToString(),
                 _dataLayer.CurrentMemberDTO.F_Member_ID.ToString(),
-                null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 0, GetUserType(), out iOperationFlag) == DataLayerResult.OK)
+                null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 0, GetUserType(), out iOperationFlag) == DataLayerResult.Success)
             {
                 // -2 from the data layer is treated as a repeated vote: a toast is shown and the
                 // counts are not reloaded.
@@ -112,7 +112,7 @@ namespace ScmClient.Components.ProductSelect
                 if (_dataLayer.InsertPriceVote(_currentT_Product.F_Product_ID, false, frm.textBoxX1.Text,
                     _dataLayer.CurrentMemberDTO.F_Tenant_ID.ToString(),
                     _dataLayer.CurrentMemberDTO.F_Member_ID.ToString(),
-                    null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 0, GetUserType(), out iOperationFlag) == DataLayerResult.OK)
+                    null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 0, GetUserType(), out iOperationFlag) == DataLayerResult.Success)
                 {
                     // The disagree path does not check the operation flag; the counts are reloaded
                     // whenever the insert returns OK.
@@ -187,7 +187,7 @@ namespace ScmClient.Components.ProductSelect
         {
             int iOperationFlag;
             if (_dataLayer.InsertPraise(_currentT_Product.F_Product_ID, _dataLayer.CurrentMemberDTO.F_Tenant_ID.ToString(), _dataLayer.CurrentMemberDTO.F_Member_ID.ToString(),
-                null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 0, GetUserType(), out iOperationFlag) == DataLayerResult.OK)
+                null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 0, GetUserType(), out iOperationFlag) == DataLayerResult.Success)
             {
                 // Same repeated-click rule as price votes: -2 shows a toast and skips the reload.
                 if (iOperationFlag == -2)//不要重复点击
@@ -205,7 +205,7 @@ namespace ScmClient.Components.ProductSelect
             {
                 //20150210BugID3806
                 Monitor.Enter(this);
-                DataLayerResult dlResult = DataLayerResult.OK;
+                DataLayerResult dlResult = DataLayerResult.Success;
                 var workThread1 = new BackgroundWorker();
                 workThread1.DoWork += delegate (object sender, DoWorkEventArgs e)
                 {
@@ -217,7 +217,7 @@ namespace ScmClient.Components.ProductSelect
                 {
                     // The network-error toast depends only on the count query's result, not on the
                     // user-list query.
-                    if (GlobalDefine.CheckResult(dlResult) != ReturnResult.OK)
+                    if (GlobalDefine.CheckResult(dlResult) != DlgCheckResult.Ok)
                     {
                         MyMessageBox.ShowToastNotificationAddIcon(this, "很抱歉！无法进行查找，请检查一下网络连接！");
                     }
@@ -369,38 +369,38 @@ namespace ScmClient.Components.ProductSelect
 
         private void buttonXAdd2SP2_Click(object sender, EventArgs e)
         {
-            if (cu != null)//20150212BugID3807
-                cu.Invoke(advTree4Supplier.SelectedNode, e);
+            if (Add2SPClick != null)//20150212BugID3807
+                Add2SPClick.Invoke(advTree4Supplier.SelectedNode, e);
         }
 
         private void buttonXAdd2SP2Excel2_Click(object sender, EventArgs e)
         {
-            if (cv != null)
-                cv.Invoke(advTree4Supplier.SelectedNode, e);
+            if (Add2SPExcelClick != null)
+                Add2SPExcelClick.Invoke(advTree4Supplier.SelectedNode, e);
         }
 
         private void buttonXAdd2SP3_Click(object sender, EventArgs e)
         {
-            if (cu != null)//20150212BugID3807
-                cu.Invoke(advTree4ReplacePro2.SelectedNode, e);
+            if (Add2SPClick != null)//20150212BugID3807
+                Add2SPClick.Invoke(advTree4ReplacePro2.SelectedNode, e);
         }
 
         private void buttonXAdd2SP2Excel3_Click(object sender, EventArgs e)
         {
-            if (cv != null)
-                cv.Invoke(advTree4ReplacePro2.SelectedNode, e);
+            if (Add2SPExcelClick != null)
+                Add2SPExcelClick.Invoke(advTree4ReplacePro2.SelectedNode, e);
         }
 
         private void buttonXAdd2SP4_Click(object sender, EventArgs e)
         {
-            if (cu != null)//20150212BugID3807
-                cu.Invoke(advTree4ReplacePro.SelectedNode, e);
+            if (Add2SPClick != null)//20150212BugID3807
+                Add2SPClick.Invoke(advTree4ReplacePro.SelectedNode, e);
         }
 
         private void buttonXAdd2SP2Excel4_Click(object sender, EventArgs e)
         {
-            if (cv != null)
-                cv.Invoke(advTree4ReplacePro.SelectedNode, e);
+            if (Add2SPExcelClick != null)
+                Add2SPExcelClick.Invoke(advTree4ReplacePro.SelectedNode, e);
         }
         private void doubleInput1_ValueChanged(object sender, EventArgs e)
         {
@@ -451,7 +451,7 @@ namespace ScmClient.Components.ProductSelect
             add
             {
                 EventHandler handler2;
-                EventHandler delegate2 = this.de;
+                EventHandler delegate2 = this._insertPraiseEvent;
                 // Compare-exchange loop: it retries until the stored delegate was not changed by
                 // another thread between reading it and writing the combined one, so concurrent
                 // subscribes are not lost.
@@ -459,20 +459,20 @@ namespace ScmClient.Components.ProductSelect
                 {
                     handler2 = delegate2;
                     EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    delegate2 = Interlocked.CompareExchange<EventHandler>(ref this.de, handler3, handler2);
+                    delegate2 = Interlocked.CompareExchange<EventHandler>(ref this._insertPraiseEvent, handler3, handler2);
                 }
                 while (delegate2 != handler2);
             }
             remove
             {
                 EventHandler handler2;
-                EventHandler delegate2 = this.de;
+                EventHandler delegate2 = this._insertPraiseEvent;
                 // Same retry loop as add, for removal.
                 do
                 {
                     handler2 = delegate2;
                     EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    delegate2 = Interlocked.CompareExchange<EventHandler>(ref this.de, handler3, handler2);
+                    delegate2 = Interlocked.CompareExchange<EventHandler>(ref this._insertPraiseEvent, handler3, handler2);
                 }
                 while (delegate2 != handler2);
             }
@@ -510,8 +510,8 @@ namespace ScmClient.Components.ProductSelect
             {
                 GetPraiseStatistics(F_Product_ID);
                 // Subscribers receive a null sender and null event args.
-                if (this.de != null)
-                    this.de(null, null);
+                if (this._insertPraiseEvent != null)
+                    this._insertPraiseEvent(null, null);
             };
             theWorker.RunWorkerAsync();
         }

@@ -309,12 +309,12 @@ namespace ScmClient.Components.ProductSelect
 
         private void SearchT_ProductByClass(string F_InnerModel)
         {
-            bool bb = false;
+            bool isRealProductID = false;
             // The worker started in Refresh has the UI thread merge product IDs and set this flag,
             // under the same lock.
             lock (_isRealProductIDLock)
             {
-                bb = (bool)_isRealProductID;
+                isRealProductID = _isRealProductID;
             }
 
             _currentT_Product = new T_Product(F_InnerModel, _dsDataSet, _dataLayer.DsFactoryProductAllModel, _productDic);
@@ -329,7 +329,7 @@ namespace ScmClient.Components.ProductSelect
 
             _currentProductAppendixDictionary = new Dictionary<string, T_ProductAppendix>();
             LoadAppendix();
-            SetlistViewEx1(bb, true);
+            SetlistViewEx1(isRealProductID, true);
 
             if (btnShowType1.Checked)
             {
@@ -340,16 +340,16 @@ namespace ScmClient.Components.ProductSelect
 
             // The flag is read again because the IDs may have been merged while the product was
             // being built.
-            bb = false;
+            isRealProductID = false;
             lock (_isRealProductIDLock)
             {
-                bb = (bool)_isRealProductID;
+                isRealProductID = _isRealProductID;
             }
             if (_currentT_Product.F_Product_ID != null)
             {
                 // A view is recorded only after real IDs were merged, and only when this inner
                 // model has one.
-                if (bb)
+                if (isRealProductID)
                 {
                     InsertPraise(_currentT_Product.F_Product_ID, _dataLayer.CurrentMemberDTO.F_Tenant_ID.ToString(), _dataLayer.CurrentMemberDTO.F_Member_ID.ToString(), null, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 2);
                 }
@@ -633,7 +633,7 @@ namespace ScmClient.Components.ProductSelect
             {
                 _t_SupplierDictionary = null;
 
-                DataLayerResult dlResult = DataLayerResult.Ok;
+                DataLayerResult dlResult = DataLayerResult.Success;
                 BackgroundWorker bgWorker = new BackgroundWorker();
                 bgWorker.DoWork += delegate
                 {
@@ -649,7 +649,7 @@ namespace ScmClient.Components.ProductSelect
                     Application.DoEvents();
                 }
 
-                if (GlobalDefine.CheckResult(dlResult) != DataLayerResult.Ok)
+                if (GlobalDefine.CheckResult(dlResult) != DlgCheckResult.Ok)
                 {
                     MyMessageBox.ShowToastNotificationAddIcon(this, "很抱歉！无法进行查找，请检查一下网络连接！");
                     return;
@@ -681,7 +681,7 @@ namespace ScmClient.Components.ProductSelect
                     {
                         DataSet ds;
                         dlResult = _dataLayer.GetProductIDs(class_ID, out ds);
-                        if (GlobalDefine.CheckResult(dlResult) == DataLayerResult.Ok)
+                        if (GlobalDefine.CheckResult(dlResult) == DlgCheckResult.Ok)
                         {
                             // IDs are copied by row position on the UI thread, which alone reads
                             // and reloads _dsDataSet, so they are used only while it still holds

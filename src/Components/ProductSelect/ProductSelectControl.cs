@@ -85,7 +85,7 @@ namespace ScmClient.Components.ProductSelect
                     {
                         suppliers = new Dictionary<string, T_Supplier>();
                         DataLayerResult dataLayerResult = _dataLayer.GetMySupplierList();
-                        if (GlobalDefine.CheckResult(dataLayerResult) != Velnera.Common.AccessLayer.DataQueryResult.Success) return suppliers;
+                        if (GlobalDefine.CheckResult(dataLayerResult) != DlgCheckResult.Ok) return suppliers;
                         if (_dataLayer.DsMySupplierList == null) return suppliers;
                         foreach (DataRow dr in _dataLayer.DsMySupplierList.Tables[0].Rows)
                         {
@@ -119,7 +119,7 @@ namespace ScmClient.Components.ProductSelect
                     if (_defaultSupplier == null)
                     {
                         DataLayerResult dataLayerResult = _dataLayer.GetMySupplierList();
-                        if (GlobalDefine.CheckResult(dataLayerResult) != Velnera.Common.AccessLayer.DataQueryResult.Success) return _defaultSupplier;
+                        if (GlobalDefine.CheckResult(dataLayerResult) != DlgCheckResult.Ok) return _defaultSupplier;
                         if (_dataLayer.DsMySupplierList == null) return _defaultSupplier;
                         // Takes the first inner supplier in table order and ignores any others.
                         foreach (DataRow dr in _dataLayer.DsMySupplierList.Tables[0].Select("F_IsInner=1"))
@@ -170,10 +170,7 @@ namespace ScmClient.Components.ProductSelect
         private DataSet _dsDataSet = new DataSet();
 
         private DataSet _DsData4ReplaceProduct = new DataSet();
-        /// <summary>
-        /// Stored as object but initialised with a bool.
-        /// </summary>
-        private object _isRealProductID = false;//表示当前产品是否是真实的产品(而不是添加附件)
+        private bool _isRealProductID = false;//表示当前产品是否是真实的产品(而不是添加附件)
         /// <summary>
         /// Guards _isRealProductID; the flag itself is reassigned, so it cannot be the lock.
         /// </summary>
