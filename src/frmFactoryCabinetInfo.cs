@@ -309,15 +309,15 @@ namespace ScmClient
 
         /// <summary>
         /// Reads the shared global data layer rather than the one passed to this form. On a
-        /// non-zero CheckResult or an empty table, the combo items are left as they are. Exceptions
-        /// are logged and swallowed so the constructor can continue.
+        /// CheckResult other than Ok or an empty table, the combo items are left as they are.
+        /// Exceptions are logged and swallowed so the constructor can continue.
         /// </summary>
         public void GetCabinetManufacturesName()
         {
             try
             {
                 Velnera.Utils.DataLayerResult ret = ScmClient.Components.GlobalDefine.m_DataLayer.GetCabinetManufactures();
-                if (ScmClient.Components.GlobalDefine.CheckResult(ret) != 0)
+                if (ScmClient.Components.GlobalDefine.CheckResult(ret) != ScmClient.Components.DlgCheckResult.Ok)
                 {
                     return;
                 }
@@ -345,17 +345,17 @@ namespace ScmClient
             try
             {
                 Velnera.Utils.DataLayerResult ret = ScmClient.Components.GlobalDefine.m_DataLayer.GetDrawerManufactures();
-                if (ScmClient.Components.GlobalDefine.CheckResult(ret) != 0)
+                if (ScmClient.Components.GlobalDefine.CheckResult(ret) != ScmClient.Components.DlgCheckResult.Ok)
                 {
                     return;
                 }
-                DataSet _dsCabinetManufactures = ScmClient.Components.GlobalDefine.m_DataLayer.DsDrawerManufactures;
-                if (_dsCabinetManufactures.Tables[0].Rows.Count > 0)
+                DataSet _dsDrawerManufactures = ScmClient.Components.GlobalDefine.m_DataLayer.DsDrawerManufactures;
+                if (_dsDrawerManufactures.Tables[0].Rows.Count > 0)
                 {
                     this.cbManufactureCpt.Items.Clear();
-                    for (int i = 0; i < _dsCabinetManufactures.Tables[0].Rows.Count; i++)
+                    for (int i = 0; i < _dsDrawerManufactures.Tables[0].Rows.Count; i++)
                     {
-                        this.cbManufactureCpt.Items.Add(_dsCabinetManufactures.Tables[0].Rows[i]["F_Manufacturer_Name"].ToString());
+                        this.cbManufactureCpt.Items.Add(_dsDrawerManufactures.Tables[0].Rows[i]["F_Manufacturer_Name"].ToString());
                     }
                 }
             }
