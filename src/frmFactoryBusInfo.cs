@@ -90,7 +90,7 @@ namespace ScmClient
                 // F_Unit is stored as display text such as "元/米", and GetPriceUnitValue maps it to
                 // the combo value. That method, GetPriceUnit and the table rows above must list
                 // the same pairs.
-                cbPriceUnit.SelectedValue = this.GetPriceUnitValue(dto.F_Unit.Trim().ToString());
+                cbPriceUnit.SelectedValue = this.GetPriceUnitValue(dto.F_Unit.Trim());
                 // An empty or unknown unit matches no row and clears the selection; the first
                 // row, "M", is kept then as for an entry without a unit.
                 if (cbPriceUnit.SelectedIndex < 0) cbPriceUnit.SelectedIndex = 0;

@@ -50,8 +50,7 @@ namespace ScmClient
                 // its default 0 to 100 range throws on assignment.
                 dbInputQuotingDiscount.Value = decimal.Parse(dto.F_Quoting_Discount.ToString());
                 tbRemark.Text = dto.F_Remark;
-                string strModel = dto.F_Model;
-                appendixDiscountControl.Init(strModel, dto.F_Price, dto.F_PriceDetail);
+                appendixDiscountControl.Init(dto.F_Model, dto.F_Price, dto.F_PriceDetail);
             }
             else
             {
