@@ -462,10 +462,8 @@ namespace ScmClient.Components.OtherUserControl
         public bool SetProductInfo(string productInfo)
         {
 
-            string str = productInfo;
-
             // A null productInfo is not caught here and reaches LoadXml.
-            if (str == "")
+            if (productInfo == "")
             {
                 return false;
             }
@@ -474,7 +472,7 @@ namespace ScmClient.Components.OtherUserControl
             XmlDocument xmldoc = new XmlDocument();
             try
             {
-                xmldoc.LoadXml(str);
+                xmldoc.LoadXml(productInfo);
 
                 if (!xmldoc.HasChildNodes)
                 {
@@ -518,11 +516,11 @@ namespace ScmClient.Components.OtherUserControl
                 Price = this.GetXmlNodeTxt(xn.SelectSingleNode("F_Purchase_Price"));
                 _factoryProductDto.F_Purchase_Price = Price == "" ? 0 : double.Parse(Price);
 
-                string F_Purchase_Discount = this.GetXmlNodeTxt(xn.SelectSingleNode("F_Purchase_Discount"));
-                _factoryProductDto.F_Purchase_Discount = F_Purchase_Discount == "" ? 1 : double.Parse(F_Purchase_Discount);
+                string Discount = this.GetXmlNodeTxt(xn.SelectSingleNode("F_Purchase_Discount"));
+                _factoryProductDto.F_Purchase_Discount = Discount == "" ? 1 : double.Parse(Discount);
 
-                F_Purchase_Discount = this.GetXmlNodeTxt(xn.SelectSingleNode("F_Quoting_Discount"));
-                _factoryProductDto.F_Quoting_Discount = F_Purchase_Discount == "" ? 1 : double.Parse(F_Purchase_Discount);
+                Discount = this.GetXmlNodeTxt(xn.SelectSingleNode("F_Quoting_Discount"));
+                _factoryProductDto.F_Quoting_Discount = Discount == "" ? 1 : double.Parse(Discount);
 
                 //F_PriceDetail
                 _factoryProductDto.F_PriceDetail = this.GetXmlNodeTxt(xn.SelectSingleNode("F_PriceDetail"));
