@@ -746,41 +746,41 @@ namespace ScmClient.Components.ProductSelect
                 _proItemPanel.BeginUpdate();
                 _proItemPanel.Items.Clear();
 
-                MyRadioButton all = null;
+                MyRadioButton startRadioButton = null;
                 foreach (var item1 in _T_Class.T_ClassAppend_List)
                 {
-                    var h = new DevComponents.DotNetBar.ItemContainer();
-                    h.BackgroundStyle.CornerType = eCornerType.Square;
-                    h.MultiLine = true;
+                    var container = new DevComponents.DotNetBar.ItemContainer();
+                    container.BackgroundStyle.CornerType = eCornerType.Square;
+                    container.MultiLine = true;
 
                     _proItemPanel.Items.Add(item1.LabelItem);
 
                     foreach (T_ClassAppend_Value item2 in item1.T_ClassAppend_Value_List)
                     {
-                        h.SubItems.Add(item2.MyRadioButton);
+                        container.SubItems.Add(item2.MyRadioButton);
 
-                        if (all == null)
-                            all = item2.MyRadioButton;
+                        if (startRadioButton == null)
+                            startRadioButton = item2.MyRadioButton;
                     }
 
                     Application.DoEvents();
-                    _proItemPanel.Items.Add(h);
+                    _proItemPanel.Items.Add(container);
                 }
 
                 if (!string.IsNullOrEmpty(innerModel))
                 {
-                    all = SetRadioButtonByInnerModel(innerModel);
+                    startRadioButton = SetRadioButtonByInnerModel(innerModel);
                 }
 
-                if (all != null)
+                if (startRadioButton != null)
                 {
                     // The starting button is unchecked, then wired, then checked again. This makes
                     // CheckedChanged fire with Checked true even when the button was already
                     // selected. Only this one button is wired here; radioButton_CheckedChanged4Pro
                     // then attaches the handler to every radio button.
-                    all.Checked = false;
-                    all.CheckedChanged += radioButton_CheckedChanged4Pro;
-                    all.Checked = true;
+                    startRadioButton.Checked = false;
+                    startRadioButton.CheckedChanged += radioButton_CheckedChanged4Pro;
+                    startRadioButton.Checked = true;
                 }
 
                 _proItemPanel.EndUpdate();
