@@ -29,10 +29,10 @@ namespace ScmClient
             _dataSourcesType = dataSourcesType;
             InitializeComponent();
             appendixDiscountControl.SetDeleteBtn();
-            string a = "";
-            if (dataLayer.bIsIndividual) { a = "我的"; } else { a = "企业"; }
-            if (_editType == "new") { this.Text = String.Format("{0}{1}物料", "新建", a); }
-            else { this.Text = String.Format("{0}{1}物料", "编辑", a); }
+            string owner = "";
+            if (dataLayer.bIsIndividual) { owner = "我的"; } else { owner = "企业"; }
+            if (_editType == "new") { this.Text = String.Format("{0}{1}物料", "新建", owner); }
+            else { this.Text = String.Format("{0}{1}物料", "编辑", owner); }
             // The designer wires this handler, so it is detached before the unit is filled in.
             // Otherwise loading a record would write its unit back to the config file. In edit
             // mode it is never reattached, so editing a record does not change the remembered
