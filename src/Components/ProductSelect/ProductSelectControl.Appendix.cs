@@ -412,23 +412,23 @@ namespace ScmClient.Components.ProductSelect
             // is appended and the later dimensions are narrowed by the string overload.
             foreach (T_ClassAppend t_ClassAppend in classAppendArrayBySpecificationOrder)
             {
-                MyRadioButton firstVisibleRb = null;
-                bool visibleFlag = false;
+                MyRadioButton chosenRb = null;
+                bool isClickedDimension = false;
                 foreach (T_ClassAppend_Value t_ClassAppend_Value in t_ClassAppend.T_ClassAppend_Value_List)
                 {
                     if (t_ClassAppend_Value.MyRadioButton == myRadioButton)
                     {
-                        visibleFlag = true;
+                        isClickedDimension = true;
                         break;
 
                     }
-                    if (firstVisibleRb == null)
+                    if (chosenRb == null)
                     {
-                        firstVisibleRb = t_ClassAppend_Value.MyRadioButton;
+                        chosenRb = t_ClassAppend_Value.MyRadioButton;
                     }
                     if (t_ClassAppend_Value.MyRadioButton.Checked == true)
                     {
-                        firstVisibleRb = t_ClassAppend_Value.MyRadioButton;
+                        chosenRb = t_ClassAppend_Value.MyRadioButton;
                         break;
                     }
                 }
@@ -437,7 +437,7 @@ namespace ScmClient.Components.ProductSelect
 
 
 
-                if (visibleFlag)
+                if (isClickedDimension)
                 {
                     key += myRadioButton.T_ClassAppend_Value.F_Value + '≌';
 
@@ -461,12 +461,12 @@ namespace ScmClient.Components.ProductSelect
 
                 else
                 {
-                    if (!firstVisibleRb.Checked)
+                    if (!chosenRb.Checked)
                     {
-                        firstVisibleRb.Checked = true;
+                        chosenRb.Checked = true;
                     }
 
-                    key += firstVisibleRb.T_ClassAppend_Value.F_Value + '≌';
+                    key += chosenRb.T_ClassAppend_Value.F_Value + '≌';
                 }
             }
 
@@ -502,8 +502,8 @@ namespace ScmClient.Components.ProductSelect
         private void SetClassAppendRelation4App(string key, T_ClassAppend[] classAppendArrayBySpecificationOrder)
         {
 
-            MyRadioButton firstVisibleRB = null;
-            MyRadioButton firstVisibleCheckedRB = null;
+            MyRadioButton chosenRB = null;
+            MyRadioButton firstFittingRB = null;
             foreach (T_ClassAppend_Value t_ClassAppend_Value in classAppendArrayBySpecificationOrder[0].T_ClassAppend_Value_List)
             {
 
@@ -518,21 +518,21 @@ namespace ScmClient.Components.ProductSelect
                 }
                 t_ClassAppend_Value.MyRadioButton.Visible2 = findFlag;
 
-                // firstVisibleRB is the first button, replaced by the last checked one; it need
-                // not be visible. firstVisibleCheckedRB is the first visible button.
-                if (firstVisibleRB == null)
+                // chosenRB is the first button, replaced by the last checked one; it need
+                // not be visible. firstFittingRB is the first visible button.
+                if (chosenRB == null)
                 {
-                    firstVisibleRB = t_ClassAppend_Value.MyRadioButton;
+                    chosenRB = t_ClassAppend_Value.MyRadioButton;
 
                 }
                 if (t_ClassAppend_Value.MyRadioButton.Checked == true)
                 {
-                    firstVisibleRB = t_ClassAppend_Value.MyRadioButton;
+                    chosenRB = t_ClassAppend_Value.MyRadioButton;
 
                 }
-                if (findFlag && firstVisibleCheckedRB == null)
+                if (findFlag && firstFittingRB == null)
                 {
-                    firstVisibleCheckedRB = t_ClassAppend_Value.MyRadioButton;
+                    firstFittingRB = t_ClassAppend_Value.MyRadioButton;
                 }
 
             }
@@ -543,7 +543,7 @@ namespace ScmClient.Components.ProductSelect
             // When no value fits the prefix, this and every later dimension is hidden and
             // unchecked, so the key the caller rebuilds from checked buttons holds nothing from
             // them.
-            if (firstVisibleCheckedRB == null)
+            if (firstFittingRB == null)
             {
                 foreach (T_ClassAppend t_ClassAppend in classAppendArrayBySpecificationOrder)
                 {
@@ -563,9 +563,9 @@ namespace ScmClient.Components.ProductSelect
             {
                 // Keep the current choice while it still fits the prefix; otherwise move to the
                 // first button that does.
-                if (firstVisibleRB.Visible2)
+                if (chosenRB.Visible2)
                 {
-                    firstVisibleCheckedRB = firstVisibleRB;
+                    firstFittingRB = chosenRB;
 
                 }
 
@@ -573,9 +573,9 @@ namespace ScmClient.Components.ProductSelect
                 // Uncheck before check, so when both names refer to the same button it ends
                 // checked. The caller has detached the handlers, so neither assignment re-enters
                 // the cascade.
-                firstVisibleRB.Checked = false;
+                chosenRB.Checked = false;
 
-                firstVisibleCheckedRB.Checked = true;
+                firstFittingRB.Checked = true;
                 if (classAppendArrayBySpecificationOrder.Length > 1)
                 {
                     T_ClassAppend[] newClassAppendArrayBySpecificationOrder = new T_ClassAppend[classAppendArrayBySpecificationOrder.Length - 1];
@@ -583,7 +583,7 @@ namespace ScmClient.Components.ProductSelect
                     {
                         newClassAppendArrayBySpecificationOrder[index1 - 1] = classAppendArrayBySpecificationOrder[index1];
                     }
-                    SetClassAppendRelation4App(key + firstVisibleCheckedRB.T_ClassAppend_Value.F_Value + '≌', newClassAppendArrayBySpecificationOrder);
+                    SetClassAppendRelation4App(key + firstFittingRB.T_ClassAppend_Value.F_Value + '≌', newClassAppendArrayBySpecificationOrder);
                 }
 
 
